@@ -1,0 +1,1610 @@
+using UnityEngine;
+
+public partial class GM_EnemyList {
+
+    //ランダムステージテーブル
+    readonly private object[,] RANDOM_ST02_00 = new object[6, 2]{
+          {ENEMY.SLIME_00	,0.50f},
+          {ENEMY.SNAKE_00	,0.14f},
+          {ENEMY.GHOST_00	,0.14f},
+          {ENEMY.MUSHROOM_00,0.14f},
+          {ENEMY.BIG_SLIME_00,0.05f},
+          {ENEMY.WORM_00	,0.03f},
+    };
+    readonly private object[,] RANDOM_ST03_00 = new object[5, 2]{
+          {ENEMY.SLIME_01	,0.50f},
+          {ENEMY.BAT_00		,0.33f},
+          {ENEMY.SKELETON_00,0.10f},
+          {ENEMY.BIG_SLIME_01,0.05f},
+          {ENEMY.FLOWER_00	,0.02f},
+    };
+    readonly private object[,] RANDOM_ST04_00 = new object[8, 2]{
+          {ENEMY.SLIME_01	,0.45f},
+          {ENEMY.SNAKE_01	,0.19f},
+          {ENEMY.GHOST_01	,0.185f},
+          {ENEMY.SCORPION_00,0.10f},
+          {ENEMY.BIG_SLIME_01,0.05f},
+          {ENEMY.FLOWER_00	,0.013f},
+          {ENEMY.WORM_01	,0.007f},
+          {ENEMY.STRONG_GHOST_00,0.005f},
+    };
+    readonly private object[,] RANDOM_ST05_00 = new object[8, 2]{
+          {ENEMY.SLIME_01	,0.40f},
+          {ENEMY.BAT_01		,0.18f},
+          {ENEMY.GHOST_01	,0.18f},
+          {ENEMY.SKELETON_01,0.12f},
+          {ENEMY.BIG_SLIME_01,0.06f},
+          {ENEMY.DEVIL_00	,0.035f},
+          {ENEMY.FLOWER_01	,0.02f},
+          {ENEMY.STRONG_GHOST_01,0.005f},
+    };
+    readonly private object[,] RANDOM_ST06_00 = new object[9, 2]{
+          {ENEMY.SLIME_02	,0.40f},
+          {ENEMY.SNAKE_02	,0.18f},
+          {ENEMY.GHOST_02	,0.18f},
+          {ENEMY.SCORPION_01,0.15f},
+          {ENEMY.BIG_SLIME_02,0.06f},
+          {ENEMY.FLOWER_01	,0.015f},
+          {ENEMY.FLOWER_02	,0.005f},
+          {ENEMY.WORM_02	,0.005f},
+		  {ENEMY.STRONG_GHOST_01,0.005f},
+	};
+    readonly private object[,] RANDOM_ST07_00 = new object[10, 2]{
+          {ENEMY.SLIME_02	,0.40f},
+          {ENEMY.BAT_02		,0.15f},
+          {ENEMY.GHOST_02	,0.15f},
+          {ENEMY.SCORPION_01,0.10f},
+          {ENEMY.SKELETON_02,0.09f},
+          {ENEMY.DEVIL_01	,0.02f},
+          {ENEMY.BIG_SLIME_02,0.06f},
+          {ENEMY.FLOWER_01	,0.01f},
+          {ENEMY.FLOWER_02	,0.015f},
+          {ENEMY.STRONG_GHOST_02,0.005f},
+	};
+    readonly private object[,] RANDOM_ST08_00 = new object[8, 2]{
+          {ENEMY.SLIME_03	,0.30f},
+          {ENEMY.BAT_03		,0.21f},
+          {ENEMY.GHOST_03	,0.21f},
+          {ENEMY.SKELETON_02,0.14f},
+          {ENEMY.DEVIL_02	,0.05f},
+          {ENEMY.BIG_SLIME_03,0.06f},
+          {ENEMY.FLOWER_02  ,0.025f},
+          {ENEMY.STRONG_GHOST_03,0.005f},
+	};
+    readonly private object[,] RANDOM_ST11_00 = new object[7, 2]{
+          {ENEMY.SLIME_10	,0.40f},
+          {ENEMY.SNAKE_10	,0.26f},
+          {ENEMY.GHOST_10	,0.26f},
+		  {ENEMY.BIG_SLIME_10,0.05f},
+		  {ENEMY.WORM_10	,0.015f},
+		  {ENEMY.FLOWER_10	,0.01f},
+          {ENEMY.STRONG_GHOST_10,0.005f},
+    };
+    readonly private object[,] RANDOM_ST12_00 = new object[8, 2]{
+          {ENEMY.SLIME_10	,0.35f},
+          {ENEMY.SNAKE_10	,0.19f},
+          {ENEMY.GHOST_10	,0.19f},
+          {ENEMY.MUSHROOM_10,0.19f},
+		  {ENEMY.BIG_SLIME_10,0.05f},
+		  {ENEMY.WORM_10	,0.015f},
+		  {ENEMY.FLOWER_10	,0.01f},
+		  {ENEMY.STRONG_GHOST_10,0.005f},
+    };
+    readonly private object[,] RANDOM_ST13_00 = new object[8, 2]{
+          {ENEMY.SLIME_10	,0.15f},
+          {ENEMY.SLIME_11	,0.20f},
+          {ENEMY.BAT_10		,0.42f},
+          {ENEMY.SKELETON_10,0.15f},
+		  {ENEMY.BIG_SLIME_11,0.05f},
+		  {ENEMY.FLOWER_10  ,0.015f},
+		  {ENEMY.FLOWER_11  ,0.01f},
+		  {ENEMY.STRONG_GHOST_10,0.005f},
+	};
+    readonly private object[,] RANDOM_ST14_00 = new object[9, 2]{
+          {ENEMY.SLIME_11	,0.35f},
+          {ENEMY.SNAKE_11	,0.22f},
+          {ENEMY.GHOST_11	,0.22f},
+          {ENEMY.SCORPION_10,0.13f},
+		  {ENEMY.BIG_SLIME_11,0.05f},
+		  {ENEMY.FLOWER_11  ,0.01f},
+		  {ENEMY.WORM_11    ,0.015f},
+		  {ENEMY.STRONG_GHOST_10,0.003f},
+          {ENEMY.STRONG_GHOST_11,0.002f},
+    };
+    readonly private object[,] RANDOM_ST15_00 = new object[8, 2]{
+          {ENEMY.SLIME_11	,0.35f},
+          {ENEMY.BAT_11		,0.20f},
+          {ENEMY.GHOST_11	,0.20f},
+          {ENEMY.SKELETON_11,0.14f},
+		  {ENEMY.BIG_SLIME_11,0.05f},
+		  {ENEMY.DEVIL_10   ,0.03f},
+		  {ENEMY.FLOWER_11	,0.025f},
+		  {ENEMY.STRONG_GHOST_11,0.005f},
+	};
+    readonly private object[,] RANDOM_ST16_00 = new object[10, 2]{
+          {ENEMY.SLIME_12	,0.35f},
+          {ENEMY.SNAKE_12	,0.21f},
+          {ENEMY.GHOST_12	,0.21f},
+          {ENEMY.SCORPION_11,0.15f},
+		  {ENEMY.BIG_SLIME_12,0.05f},
+		  {ENEMY.FLOWER_11	,0.004f},
+		  {ENEMY.FLOWER_12	,0.006f},
+		  {ENEMY.WORM_12	,0.015f},
+		{ENEMY.STRONG_GHOST_11,0.003f},
+		{ENEMY.STRONG_GHOST_12,0.002f},
+	};
+	readonly private object[,] RANDOM_ST17_00 = new object[10,2]{
+		{ENEMY.SLIME_12	,0.35f},
+		{ENEMY.BAT_12		,0.19f},
+		{ENEMY.GHOST_12	,0.19f},
+		{ENEMY.SCORPION_11,0.08f},
+		{ENEMY.SKELETON_12,0.08f},
+		{ENEMY.DEVIL_11	,0.03f},
+		{ENEMY.BIG_SLIME_12,0.05f},
+		{ENEMY.FLOWER_11	,0.01f},
+		{ENEMY.FLOWER_12	,0.015f},
+		{ENEMY.STRONG_GHOST_12,0.005f},
+	};
+	readonly private object[,] RANDOM_ST18_00 = new object[8, 2]{
+		{ENEMY.SLIME_13	,0.30f},
+		{ENEMY.BAT_13		,0.22f},
+		{ENEMY.GHOST_13	,0.22f},
+		{ENEMY.SKELETON_12,0.15f},
+		{ENEMY.DEVIL_12	,0.03f},
+		{ENEMY.BIG_SLIME_13,0.05f},
+		{ENEMY.FLOWER_12	,0.025f},
+		{ENEMY.STRONG_GHOST_13,0.005f},
+	};
+
+    //エンドレスリストテーブル
+    readonly private object[,] RANDOM_ENDLESS_LV01A = new object[5, 2]{
+		{ENEMY.SLIME_SP,0.001f},
+		{ENEMY.SLIME_00	,0.499f},
+		{ENEMY.SNAKE_00	,0.2f},
+		{ENEMY.GHOST_00	,0.2f},
+		{ENEMY.BIG_SLIME_00,0.1f},
+    };
+	readonly private object[,] RANDOM_ENDLESS_LV01B = new object[7, 2]{
+		{ENEMY.SLIME_SP,0.001f},
+		{ENEMY.SLIME_00	,0.499f},
+		{ENEMY.SNAKE_00	,0.2f},
+		{ENEMY.GHOST_00	,0.2f},
+		{ENEMY.BIG_SLIME_00,0.07f},
+		{ENEMY.FLOWER_00	,0.028f},
+	{ENEMY.STRONG_GHOST_00,0.002f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_LV02 = new object[10, 2]{
+		{ENEMY.SLIME_SP,0.001f},
+		{ENEMY.SLIME_GOLD,0.0001f},
+		{ENEMY.SLIME_00	,0.4989f},
+		{ENEMY.SNAKE_00	,0.15f},
+		{ENEMY.GHOST_00	,0.15f},
+		{ENEMY.MUSHROOM_00,0.1f},
+		{ENEMY.BIG_SLIME_00,0.07f},
+		{ENEMY.FLOWER_00	,0.018f},
+		{ENEMY.WORM_00	,0.01f},
+	{ENEMY.STRONG_GHOST_00,0.002f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_LV03 = new object[9, 2]{
+		{ENEMY.SLIME_SP,0.001f},
+		{ENEMY.SLIME_GOLD,0.0001f},
+		{ENEMY.SLIME_01	,0.4989f},
+		{ENEMY.BAT_00		,0.32f},
+		{ENEMY.SKELETON_00,0.1f},
+		{ENEMY.BIG_SLIME_01,0.05f},
+		{ENEMY.FLOWER_00	,0.018f},
+		{ENEMY.WORM_00	,0.01f},
+	{ENEMY.STRONG_GHOST_00,0.002f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_LV04 = new object[10, 2]{
+		{ENEMY.SLIME_SP,0.001f},
+		{ENEMY.SLIME_GOLD,0.0001f},
+		{ENEMY.SLIME_01	,0.4489f},
+		{ENEMY.SNAKE_01	,0.19f},
+		{ENEMY.GHOST_01	,0.185f},
+		{ENEMY.SCORPION_00,0.1f},
+		{ENEMY.BIG_SLIME_01,0.05f},
+		{ENEMY.FLOWER_00	,0.01f},
+		{ENEMY.WORM_01	,0.01f},
+	{ENEMY.STRONG_GHOST_00,0.005f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_LV05 = new object[11, 2]{
+		{ENEMY.SLIME_SP,0.001f},
+		{ENEMY.SLIME_GOLD,0.0001f},
+		{ENEMY.SLIME_01	,0.3989f},
+		{ENEMY.BAT_01		,0.18f},
+		{ENEMY.GHOST_01	,0.18f},
+		{ENEMY.SKELETON_01,0.12f},
+		{ENEMY.BIG_SLIME_01,0.06f},
+		{ENEMY.DEVIL_00	,0.035f},
+		{ENEMY.FLOWER_01	,0.01f},
+		{ENEMY.WORM_01	,0.01f},
+	{ENEMY.STRONG_GHOST_01,0.005f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_LV06 = new object[11, 2]{
+		{ENEMY.SLIME_SP,0.001f},
+		{ENEMY.SLIME_GOLD,0.0001f},
+		{ENEMY.SLIME_02	,0.3989f},
+		{ENEMY.SNAKE_02	,0.18f},
+		{ENEMY.GHOST_02	,0.18f},
+		{ENEMY.SCORPION_01,0.15f},
+		{ENEMY.BIG_SLIME_02,0.06f},
+		{ENEMY.FLOWER_01	,0.015f},
+		{ENEMY.FLOWER_02	,0.005f},
+		{ENEMY.WORM_02	,0.005f},
+	{ENEMY.STRONG_GHOST_01,0.005f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_LV07 = new object[12, 2]{
+		{ENEMY.SLIME_SP,0.001f},
+		{ENEMY.SLIME_GOLD,0.0001f},
+		{ENEMY.SLIME_02	,0.3989f},
+		{ENEMY.BAT_02		,0.15f},
+		{ENEMY.GHOST_02	,0.15f},
+		{ENEMY.SCORPION_01,0.1f},
+		{ENEMY.SKELETON_02,0.09f},
+		{ENEMY.DEVIL_01	,0.02f},
+		{ENEMY.BIG_SLIME_02,0.06f},
+		{ENEMY.FLOWER_02	,0.015f},
+		{ENEMY.WORM_02	,0.01f},
+	{ENEMY.STRONG_GHOST_02,0.005f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_LV08 = new object[10, 2]{
+		{ENEMY.SLIME_SP,0.001f},
+		{ENEMY.SLIME_GOLD,0.0001f},
+		{ENEMY.SLIME_03	,0.2989f},
+		{ENEMY.BAT_03		,0.21f},
+		{ENEMY.GHOST_03	,0.21f},
+		{ENEMY.SKELETON_02,0.14f},
+		{ENEMY.DEVIL_02	,0.05f},
+		{ENEMY.BIG_SLIME_03,0.06f},
+		{ENEMY.FLOWER_02	,0.025f},
+	{ENEMY.STRONG_GHOST_03,0.005f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_LV09 = new object[10, 2]{
+		{ENEMY.SLIME_SP,0.001f},
+		{ENEMY.SLIME_GOLD,0.0001f},
+		{ENEMY.SLIME_03	,0.2489f},
+		{ENEMY.BAT_03		,0.21f},
+		{ENEMY.GHOST_03	,0.21f},
+		{ENEMY.SKELETON_02,0.14f},
+		{ENEMY.DEVIL_02	,0.05f},
+		{ENEMY.BIG_SLIME_03,0.06f},
+		{ENEMY.FLOWER_02	,0.05f},
+	{ENEMY.STRONG_GHOST_03,0.03f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_LV10 = new object[10, 2]{
+		{ENEMY.SLIME_SP,0.001f},
+		{ENEMY.SLIME_GOLD,0.0001f},
+		{ENEMY.SLIME_03	,0.1489f},
+		{ENEMY.BAT_03		,0.14f},
+		{ENEMY.GHOST_03	,0.14f},
+		{ENEMY.SKELETON_02,0.14f},
+		{ENEMY.DEVIL_02	,0.11f},
+		{ENEMY.BIG_SLIME_03,0.12f},
+		{ENEMY.FLOWER_02	,0.1f},
+	{ENEMY.STRONG_GHOST_03,0.1f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_HEAVEN_LV01 = new object[40, 2]{
+		{ENEMY.SLIME_SP,0.001f},
+		{ENEMY.SLIME_GOLD,0.0001f},
+		{ENEMY.SLIME_00	,0.0389f},
+		{ENEMY.SLIME_01	,0.04f},
+		{ENEMY.SLIME_02	,0.04f},
+		{ENEMY.SLIME_03	,0.04f},
+		{ENEMY.MUSHROOM_00,0.045f},
+		{ENEMY.SNAKE_00	,0.04f},
+		{ENEMY.SNAKE_01	,0.04f},
+		{ENEMY.SNAKE_02	,0.04f},
+		{ENEMY.BAT_00		,0.03f},
+		{ENEMY.BAT_01		,0.03f},
+		{ENEMY.BAT_02		,0.03f},
+		{ENEMY.BAT_03		,0.03f},
+		{ENEMY.GHOST_00	,0.03f},
+		{ENEMY.GHOST_01	,0.03f},
+		{ENEMY.GHOST_02	,0.03f},
+		{ENEMY.GHOST_03	,0.03f},
+		{ENEMY.SKELETON_00	,0.04f},
+		{ENEMY.SKELETON_01	,0.04f},
+		{ENEMY.SKELETON_02	,0.04f},
+		{ENEMY.SCORPION_00	,0.06f},
+		{ENEMY.SCORPION_01	,0.06f},
+		{ENEMY.BIG_SLIME_00,0.025f},
+		{ENEMY.BIG_SLIME_01,0.025f},
+		{ENEMY.BIG_SLIME_02,0.025f},
+		{ENEMY.BIG_SLIME_03,0.025f},
+		{ENEMY.DEVIL_00	,0.01f},
+		{ENEMY.DEVIL_01	,0.01f},
+		{ENEMY.DEVIL_02	,0.01f},
+		{ENEMY.WORM_00		,0.01f},
+		{ENEMY.WORM_01		,0.01f},
+		{ENEMY.WORM_02		,0.01f},
+		{ENEMY.FLOWER_00	,0.005f},
+		{ENEMY.FLOWER_01	,0.005f},
+		{ENEMY.FLOWER_02	,0.005f},
+	{ENEMY.STRONG_GHOST_00,0.005f},
+	{ENEMY.STRONG_GHOST_01,0.005f},
+	{ENEMY.STRONG_GHOST_02,0.005f},
+	{ENEMY.STRONG_GHOST_03,0.005f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_HEAVEN_LV02 = new object[40, 2]{
+		{ENEMY.SLIME_SP,0.001f},
+		{ENEMY.SLIME_GOLD,0.0001f},
+		{ENEMY.SLIME_00	,0.0369f},
+		{ENEMY.SLIME_01	,0.038f},
+		{ENEMY.SLIME_02	,0.038f},
+		{ENEMY.SLIME_03	,0.038f},
+		{ENEMY.MUSHROOM_00,0.038f},
+		{ENEMY.SNAKE_00	,0.04f},
+		{ENEMY.SNAKE_01	,0.04f},
+		{ENEMY.SNAKE_02	,0.04f},
+		{ENEMY.BAT_00		,0.03f},
+		{ENEMY.BAT_01		,0.03f},
+		{ENEMY.BAT_02		,0.03f},
+		{ENEMY.BAT_03		,0.03f},
+		{ENEMY.GHOST_00	,0.03f},
+		{ENEMY.GHOST_01	,0.03f},
+		{ENEMY.GHOST_02	,0.03f},
+		{ENEMY.GHOST_03	,0.03f},
+		{ENEMY.SKELETON_00	,0.04f},
+		{ENEMY.SKELETON_01	,0.04f},
+		{ENEMY.SKELETON_02	,0.04f},
+		{ENEMY.SCORPION_00	,0.06f},
+		{ENEMY.SCORPION_01	,0.06f},
+		{ENEMY.BIG_SLIME_00,0.025f},
+		{ENEMY.BIG_SLIME_01,0.025f},
+		{ENEMY.BIG_SLIME_02,0.025f},
+		{ENEMY.BIG_SLIME_03,0.025f},
+		{ENEMY.DEVIL_00	,0.01f},
+		{ENEMY.DEVIL_01	,0.01f},
+		{ENEMY.DEVIL_02	,0.01f},
+		{ENEMY.WORM_00		,0.01f},
+		{ENEMY.WORM_01		,0.01f},
+		{ENEMY.WORM_02		,0.01f},
+		{ENEMY.FLOWER_00	,0.01f},
+		{ENEMY.FLOWER_01	,0.01f},
+		{ENEMY.FLOWER_02	,0.01f},
+	{ENEMY.STRONG_GHOST_00,0.005f},
+	{ENEMY.STRONG_GHOST_01,0.005f},
+	{ENEMY.STRONG_GHOST_02,0.005f},
+	{ENEMY.STRONG_GHOST_03,0.005f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_HEAVEN_LV03 = new object[40, 2]{
+		{ENEMY.SLIME_SP,0.001f},
+		{ENEMY.SLIME_GOLD,0.0001f},
+		{ENEMY.SLIME_00	,0.0269f},
+		{ENEMY.SLIME_01	,0.028f},
+		{ENEMY.SLIME_02	,0.028f},
+		{ENEMY.SLIME_03	,0.028f},
+		{ENEMY.MUSHROOM_00,0.033f},
+		{ENEMY.SNAKE_00	,0.035f},
+		{ENEMY.SNAKE_01	,0.035f},
+		{ENEMY.SNAKE_02	,0.035f},
+		{ENEMY.BAT_00		,0.03f},
+		{ENEMY.BAT_01		,0.03f},
+		{ENEMY.BAT_02		,0.03f},
+		{ENEMY.BAT_03		,0.03f},
+		{ENEMY.GHOST_00	,0.03f},
+		{ENEMY.GHOST_01	,0.03f},
+		{ENEMY.GHOST_02	,0.03f},
+		{ENEMY.GHOST_03	,0.03f},
+		{ENEMY.SKELETON_00	,0.04f},
+		{ENEMY.SKELETON_01	,0.04f},
+		{ENEMY.SKELETON_02	,0.04f},
+		{ENEMY.SCORPION_00	,0.06f},
+		{ENEMY.SCORPION_01	,0.06f},
+		{ENEMY.BIG_SLIME_00,0.025f},
+		{ENEMY.BIG_SLIME_01,0.025f},
+		{ENEMY.BIG_SLIME_02,0.025f},
+		{ENEMY.BIG_SLIME_03,0.025f},
+		{ENEMY.DEVIL_00	,0.01f},
+		{ENEMY.DEVIL_01	,0.01f},
+		{ENEMY.DEVIL_02	,0.01f},
+		{ENEMY.WORM_00		,0.02f},
+		{ENEMY.WORM_01		,0.02f},
+		{ENEMY.WORM_02		,0.02f},
+		{ENEMY.FLOWER_00	,0.02f},
+		{ENEMY.FLOWER_01	,0.02f},
+		{ENEMY.FLOWER_02	,0.02f},
+	{ENEMY.STRONG_GHOST_00,0.005f},
+	{ENEMY.STRONG_GHOST_01,0.005f},
+	{ENEMY.STRONG_GHOST_02,0.005f},
+	{ENEMY.STRONG_GHOST_03,0.005f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_HELL_LV01 = new object[40, 2]{
+		{ENEMY.SLIME_SP,0.001f},
+		{ENEMY.SLIME_GOLD,0.0001f},
+		{ENEMY.SLIME_10	,0.0389f},
+		{ENEMY.SLIME_11	,0.04f},
+		{ENEMY.SLIME_12	,0.04f},
+		{ENEMY.SLIME_13	,0.04f},
+		{ENEMY.MUSHROOM_10,0.045f},
+		{ENEMY.SNAKE_10	,0.04f},
+		{ENEMY.SNAKE_11	,0.04f},
+		{ENEMY.SNAKE_12	,0.04f},
+		{ENEMY.BAT_10		,0.03f},
+		{ENEMY.BAT_11		,0.03f},
+		{ENEMY.BAT_12		,0.03f},
+		{ENEMY.BAT_13		,0.03f},
+		{ENEMY.GHOST_10	,0.03f},
+		{ENEMY.GHOST_11	,0.03f},
+		{ENEMY.GHOST_12	,0.03f},
+		{ENEMY.GHOST_13	,0.03f},
+		{ENEMY.SKELETON_10	,0.04f},
+		{ENEMY.SKELETON_11	,0.04f},
+		{ENEMY.SKELETON_12	,0.04f},
+		{ENEMY.SCORPION_10	,0.06f},
+		{ENEMY.SCORPION_11	,0.06f},
+		{ENEMY.BIG_SLIME_10,0.025f},
+		{ENEMY.BIG_SLIME_11,0.025f},
+		{ENEMY.BIG_SLIME_12,0.025f},
+		{ENEMY.BIG_SLIME_13,0.025f},
+		{ENEMY.DEVIL_10	,0.01f},
+		{ENEMY.DEVIL_11	,0.01f},
+		{ENEMY.DEVIL_12	,0.01f},
+		{ENEMY.WORM_10		,0.01f},
+		{ENEMY.WORM_11		,0.01f},
+		{ENEMY.WORM_12		,0.01f},
+		{ENEMY.FLOWER_10	,0.005f},
+		{ENEMY.FLOWER_11	,0.005f},
+		{ENEMY.FLOWER_12	,0.005f},
+	{ENEMY.STRONG_GHOST_10,0.005f},
+	{ENEMY.STRONG_GHOST_11,0.005f},
+	{ENEMY.STRONG_GHOST_12,0.005f},
+	{ENEMY.STRONG_GHOST_13,0.005f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_HELL_LV02 = new object[40, 2]{
+		{ENEMY.SLIME_SP,0.001f},
+		{ENEMY.SLIME_GOLD,0.0001f},
+		{ENEMY.SLIME_10	,0.0369f},
+		{ENEMY.SLIME_11	,0.038f},
+		{ENEMY.SLIME_12	,0.038f},
+		{ENEMY.SLIME_13	,0.038f},
+		{ENEMY.MUSHROOM_10,0.038f},
+		{ENEMY.SNAKE_10	,0.04f},
+		{ENEMY.SNAKE_11	,0.04f},
+		{ENEMY.SNAKE_12	,0.04f},
+		{ENEMY.BAT_10		,0.03f},
+		{ENEMY.BAT_11		,0.03f},
+		{ENEMY.BAT_12		,0.03f},
+		{ENEMY.BAT_13		,0.03f},
+		{ENEMY.GHOST_10	,0.03f},
+		{ENEMY.GHOST_11	,0.03f},
+		{ENEMY.GHOST_12	,0.03f},
+		{ENEMY.GHOST_13	,0.03f},
+		{ENEMY.SKELETON_10	,0.04f},
+		{ENEMY.SKELETON_11	,0.04f},
+		{ENEMY.SKELETON_12	,0.04f},
+		{ENEMY.SCORPION_10	,0.06f},
+		{ENEMY.SCORPION_11	,0.06f},
+		{ENEMY.BIG_SLIME_10,0.025f},
+		{ENEMY.BIG_SLIME_11,0.025f},
+		{ENEMY.BIG_SLIME_12,0.025f},
+		{ENEMY.BIG_SLIME_13,0.025f},
+		{ENEMY.DEVIL_10	,0.01f},
+		{ENEMY.DEVIL_11	,0.01f},
+		{ENEMY.DEVIL_12	,0.01f},
+		{ENEMY.WORM_10		,0.01f},
+		{ENEMY.WORM_11		,0.01f},
+		{ENEMY.WORM_12		,0.01f},
+		{ENEMY.FLOWER_10	,0.01f},
+		{ENEMY.FLOWER_11	,0.01f},
+		{ENEMY.FLOWER_12	,0.01f},
+	{ENEMY.STRONG_GHOST_10,0.005f},
+	{ENEMY.STRONG_GHOST_11,0.005f},
+	{ENEMY.STRONG_GHOST_12,0.005f},
+	{ENEMY.STRONG_GHOST_13,0.005f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_HELL_LV03 = new object[40, 2]{
+		{ENEMY.SLIME_SP,0.001f},
+		{ENEMY.SLIME_GOLD,0.0001f},
+		{ENEMY.SLIME_10	,0.0269f},
+		{ENEMY.SLIME_11	,0.028f},
+		{ENEMY.SLIME_12	,0.028f},
+		{ENEMY.SLIME_13	,0.028f},
+		{ENEMY.MUSHROOM_10,0.033f},
+		{ENEMY.SNAKE_10	,0.035f},
+		{ENEMY.SNAKE_11	,0.035f},
+		{ENEMY.SNAKE_12	,0.035f},
+		{ENEMY.BAT_10		,0.03f},
+		{ENEMY.BAT_11		,0.03f},
+		{ENEMY.BAT_12		,0.03f},
+		{ENEMY.BAT_13		,0.03f},
+		{ENEMY.GHOST_10	,0.03f},
+		{ENEMY.GHOST_11	,0.03f},
+		{ENEMY.GHOST_12	,0.03f},
+		{ENEMY.GHOST_13	,0.03f},
+		{ENEMY.SKELETON_10	,0.04f},
+		{ENEMY.SKELETON_11	,0.04f},
+		{ENEMY.SKELETON_12	,0.04f},
+		{ENEMY.SCORPION_10	,0.06f},
+		{ENEMY.SCORPION_11	,0.06f},
+		{ENEMY.BIG_SLIME_10,0.025f},
+		{ENEMY.BIG_SLIME_11,0.025f},
+		{ENEMY.BIG_SLIME_12,0.025f},
+		{ENEMY.BIG_SLIME_13,0.025f},
+		{ENEMY.DEVIL_10	,0.01f},
+		{ENEMY.DEVIL_11	,0.01f},
+		{ENEMY.DEVIL_12	,0.01f},
+		{ENEMY.WORM_10		,0.02f},
+		{ENEMY.WORM_11		,0.02f},
+		{ENEMY.WORM_12		,0.02f},
+		{ENEMY.FLOWER_10	,0.02f},
+		{ENEMY.FLOWER_11	,0.02f},
+		{ENEMY.FLOWER_12	,0.02f},
+	{ENEMY.STRONG_GHOST_10,0.005f},
+	{ENEMY.STRONG_GHOST_11,0.005f},
+	{ENEMY.STRONG_GHOST_12,0.005f},
+	{ENEMY.STRONG_GHOST_13,0.005f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_BOSS_NORMAL = new object[8,2]{
+		{ENEMY.BOSS_SERPENT_00	,0.125f},
+		{ENEMY.BOSS_WOODTREE_00,0.125f},
+		{ENEMY.BOSS_BAT_00		,0.125f},
+		{ENEMY.BOSS_GOLEM_00	,0.125f},
+		{ENEMY.BOSS_PRIEST_00	,0.125f},
+		{ENEMY.BOSS_SPIRIT_00	,0.125f},
+		{ENEMY.BOSS_CRYSTAL_00	,0.125f},
+		{ENEMY.BOSS_PRINCE_00	,0.125f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_BOSS_HEAVEN = new object[9,2]{
+		{ENEMY.BOSS_SERPENT_00	,0.12f},
+		{ENEMY.BOSS_WOODTREE_00,0.12f},
+		{ENEMY.BOSS_BAT_00		,0.12f},
+		{ENEMY.BOSS_GOLEM_00	,0.12f},
+		{ENEMY.BOSS_PRIEST_00	,0.12f},
+		{ENEMY.BOSS_SPIRIT_00	,0.12f},
+		{ENEMY.BOSS_CRYSTAL_00	,0.12f},
+		{ENEMY.BOSS_PRINCE_00	,0.12f},
+		{ENEMY.BOSS_KING_00	,0.04f},
+	};
+	readonly private object[,] RANDOM_ENDLESS_BOSS_HELL = new object[9,2]{
+		{ENEMY.BOSS_SERPENT_10	,0.12f},
+		{ENEMY.BOSS_WOODTREE_10,0.12f},
+		{ENEMY.BOSS_BAT_10		,0.12f},
+		{ENEMY.BOSS_GOLEM_10	,0.12f},
+		{ENEMY.BOSS_PRIEST_10	,0.12f},
+		{ENEMY.BOSS_SPIRIT_10	,0.12f},
+		{ENEMY.BOSS_CRYSTAL_10	,0.12f},
+		{ENEMY.BOSS_PRINCE_10	,0.12f},
+		{ENEMY.BOSS_KING_10	,0.04f},
+	};
+
+    //スライム各ブロック
+    readonly private object[,] BLOCK_SLIME_00_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,	-1.5f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,	0f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,	1.5f,7f},
+	};
+    readonly private object[,] BLOCK_SLIME_00_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_SLIME_00_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_SLIME_00_06 = new object[6, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,	-3.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,	 2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_00	,  3.75f,7f},
+	};
+
+    readonly private object[,] BLOCK_SLIME_01_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_01	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_01	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_01	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_01	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_SLIME_01_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_01	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_01	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_01	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_01	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_01	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_SLIME_01_06 = new object[6, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_01	,	-3.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_01	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_01	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_01	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_01	,	 2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_01	,  3.75f,7f},
+	};
+
+    readonly private object[,] BLOCK_SLIME_02_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_02	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_02	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_02	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_02	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_SLIME_02_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_02	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_02	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_02	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_02	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_02	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_SLIME_02_06 = new object[6, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_02	,	-3.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_02	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_02	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_02	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_02	,	 2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_02	,  3.75f,7f},
+	};
+
+    readonly private object[,] BLOCK_SLIME_03_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_03	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_03	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_03	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_03	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_SLIME_03_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_03	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_03	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_03	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_03	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_03	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_SLIME_03_06 = new object[6, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_03	,	-3.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_03	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_03	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_03	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_03	,	 2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_03	,  3.75f,7f},
+	};
+
+    readonly private object[,] BLOCK_BIG_SLIME_00_02 = new object[2, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_00	,	-1.6f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_00	,	 1.6f,7f},
+	};
+	readonly private object[,] BLOCK_BIG_SLIME_00_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_00	,	-2.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_00	,	 0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_00	,	 2.50f,7f},
+	};
+    readonly private object[,] BLOCK_BIG_SLIME_01_02 = new object[2, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_01	,	-1.6f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_01	,	 1.6f,7f},
+	};
+	readonly private object[,] BLOCK_BIG_SLIME_01_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_01	,	-2.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_01	,	 0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_01	,	 2.50f,7f},
+	};
+    readonly private object[,] BLOCK_BIG_SLIME_02_02 = new object[2, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_02	,	-1.6f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_02	,	 1.6f,7f},
+	};
+	readonly private object[,] BLOCK_BIG_SLIME_02_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_02	,	-2.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_02	,	 0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_02	,	 2.50f,7f},
+	};
+    readonly private object[,] BLOCK_BIG_SLIME_03_02 = new object[2, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_03	,	-1.6f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_03	,	 1.6f,7f},
+	};
+	readonly private object[,] BLOCK_BIG_SLIME_03_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_03	,	-2.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_03	,	 0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_03	,	 2.50f,7f},
+	};
+
+    //キノコ各ブロック
+    readonly private object[,] BLOCK_MUSHROOM_00_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_00	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_MUSHROOM_00_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_00	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_00	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_00	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_00	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_00	,	3.00f,7f},
+	};
+
+    //ヘビ各ブロック
+    readonly private object[,] BLOCK_SNAKE_00_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_00	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_SNAKE_00_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_00	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_00	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_00	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_00	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_00	,	3.00f,7f},
+	};
+
+    readonly private object[,] BLOCK_SNAKE_01_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_01	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_01	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_01	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_01	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_SNAKE_01_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_01	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_01	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_01	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_01	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_01	,	3.00f,7f},
+	};
+
+    readonly private object[,] BLOCK_SNAKE_02_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_02	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_02	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_02	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_02	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_SNAKE_02_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_02	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_02	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_02	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_02	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_02	,	3.00f,7f},
+	};
+
+    //コウモリ各ブロック
+    readonly private object[,] BLOCK_BAT_00_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BAT_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_00	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_BAT_00_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BAT_00	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_00	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_00	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_00	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_00	,	3.00f,7f},
+	};
+
+    readonly private object[,] BLOCK_BAT_01_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BAT_01	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_01	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_01	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_01	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_BAT_01_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BAT_01	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_01	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_01	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_01	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_01	,	3.00f,7f},
+	};
+
+    readonly private object[,] BLOCK_BAT_02_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BAT_02	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_02	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_02	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_02	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_BAT_02_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BAT_02	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_02	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_02	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_02	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_02	,	3.00f,7f},
+	};
+
+    readonly private object[,] BLOCK_BAT_03_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BAT_03	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_03	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_03	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_03	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_BAT_03_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BAT_03	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_03	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_03	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_03	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_03	,	3.00f,7f},
+	};
+
+    //ゴースト各ブロック
+    readonly private object[,] BLOCK_GHOST_00_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.GHOST_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_00	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_GHOST_00_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.GHOST_00	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_00	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_00	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_00	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_00	,	3.00f,7f},
+	};
+
+    readonly private object[,] BLOCK_GHOST_01_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.GHOST_01	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_01	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_01	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_01	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_GHOST_01_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.GHOST_01	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_01	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_01	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_01	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_01	,	3.00f,7f},
+	};
+
+    readonly private object[,] BLOCK_GHOST_02_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.GHOST_02	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_02	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_02	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_02	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_GHOST_02_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.GHOST_02	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_02	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_02	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_02	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_02	,	3.00f,7f},
+	};
+
+    readonly private object[,] BLOCK_GHOST_03_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.GHOST_03	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_03	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_03	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_03	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_GHOST_03_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.GHOST_03	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_03	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_03	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_03	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_03	,	3.00f,7f},
+	};
+
+    //花各ブロック
+    readonly private object[,] BLOCK_FLOWER_00_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO,ENEMY.FLOWER_00	,	-2f,7f},
+		{COMMAND.E_ZAKO,ENEMY.FLOWER_00	,	0f,7f},
+		{COMMAND.E_ZAKO,ENEMY.FLOWER_00	,	2f,7f},
+	};
+
+    //スライム各ブロック
+    readonly private object[,] BLOCK_SLIME_10_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,	-1.5f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,	 0f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,	 1.5f,7f},
+	};
+	readonly private object[,] BLOCK_SLIME_10_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_SLIME_10_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_SLIME_10_06 = new object[6, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,	-3.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,	 2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_10	,  3.75f,7f},
+	};
+
+	readonly private object[,] BLOCK_SLIME_11_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_11	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_11	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_11	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_11	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_SLIME_11_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_11	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_11	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_11	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_11	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_11	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_SLIME_11_06 = new object[6, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_11	,	-3.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_11	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_11	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_11	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_11	,	 2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_11	,  3.75f,7f},
+	};
+
+	readonly private object[,] BLOCK_SLIME_12_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_12	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_12	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_12	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_12	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_SLIME_12_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_12	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_12	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_12	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_12	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_12	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_SLIME_12_06 = new object[6, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_12	,	-3.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_12	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_12	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_12	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_12	,	 2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_12	,  3.75f,7f},
+	};
+
+	readonly private object[,] BLOCK_SLIME_13_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_13	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_13	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_13	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_13	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_SLIME_13_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_13	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_13	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_13	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_13	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_13	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_SLIME_13_06 = new object[6, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SLIME_13	,	-3.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_13	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_13	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_13	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_13	,	 2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SLIME_13	,  3.75f,7f},
+	};
+
+    //スライム各ブロック
+    readonly private object[,] BLOCK_BIG_SLIME_10_02 = new object[2, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_10	,	-1.6f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_10	,	 1.6f,7f},
+	};
+	readonly private object[,] BLOCK_BIG_SLIME_10_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_10	,	-2.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_10	,	 0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_10	,	 2.50f,7f},
+	};
+	readonly private object[,] BLOCK_BIG_SLIME_11_02 = new object[2, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_11	,	-1.6f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_11	,	 1.6f,7f},
+	};
+	readonly private object[,] BLOCK_BIG_SLIME_11_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_11	,	-2.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_11	,	 0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_11	,	 2.50f,7f},
+	};
+	readonly private object[,] BLOCK_BIG_SLIME_12_02 = new object[2, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_12	,	-1.6f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_12	,	 1.6f,7f},
+	};
+	readonly private object[,] BLOCK_BIG_SLIME_12_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_12	,	-2.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_12	,	 0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_12	,	 2.50f,7f},
+	};
+	readonly private object[,] BLOCK_BIG_SLIME_13_02 = new object[2, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_13	,	-1.6f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_13	,	 1.6f,7f},
+	};
+	readonly private object[,] BLOCK_BIG_SLIME_13_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_13	,	-2.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_13	,	 0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BIG_SLIME_13	,	 2.50f,7f},
+	};
+
+    //キノコ各ブロック
+    readonly private object[,] BLOCK_MUSHROOM_10_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_10	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_10	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_10	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_10	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_MUSHROOM_10_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_10	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_10	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_10	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_10	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.MUSHROOM_10	,	3.00f,7f},
+	};
+
+    //ヘビ各ブロック
+    readonly private object[,] BLOCK_SNAKE_10_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_10	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_10	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_10	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_10	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_SNAKE_10_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_10	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_10	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_10	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_10	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_10	,	3.00f,7f},
+	};
+
+    readonly private object[,] BLOCK_SNAKE_11_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_11	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_11	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_11	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_11	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_SNAKE_11_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_11	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_11	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_11	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_11	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_11	,	3.00f,7f},
+	};
+
+    readonly private object[,] BLOCK_SNAKE_12_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_12	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_12	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_12	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_12	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_SNAKE_12_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_12	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_12	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_12	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_12	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.SNAKE_12	,	3.00f,7f},
+	};
+
+    //コウモリ各ブロック
+    readonly private object[,] BLOCK_BAT_10_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BAT_10	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_10	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_10	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_10	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_BAT_10_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BAT_10	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_10	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_10	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_10	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_10	,	3.00f,7f},
+	};
+
+    readonly private object[,] BLOCK_BAT_11_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BAT_11	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_11	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_11	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_11	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_BAT_11_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BAT_11	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_11	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_11	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_11	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_11	,	3.00f,7f},
+	};
+
+    readonly private object[,] BLOCK_BAT_12_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BAT_12	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_12	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_12	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_12	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_BAT_12_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BAT_12	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_12	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_12	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_12	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_12	,	3.00f,7f},
+	};
+
+    readonly private object[,] BLOCK_BAT_13_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BAT_13	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_13	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_13	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_13	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_BAT_13_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.BAT_13	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_13	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_13	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_13	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.BAT_13	,	3.00f,7f},
+	};
+
+    //ゴースト各ブロック
+    readonly private object[,] BLOCK_GHOST_10_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.GHOST_10	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_10	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_10	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_10	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_GHOST_10_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.GHOST_10	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_10	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_10	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_10	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_10	,	3.00f,7f},
+	};
+
+    readonly private object[,] BLOCK_GHOST_11_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.GHOST_11	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_11	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_11	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_11	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_GHOST_11_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.GHOST_11	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_11	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_11	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_11	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_11	,	3.00f,7f},
+	};
+
+    readonly private object[,] BLOCK_GHOST_12_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.GHOST_12	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_12	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_12	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_12	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_GHOST_12_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.GHOST_12	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_12	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_12	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_12	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_12	,	3.00f,7f},
+	};
+
+    readonly private object[,] BLOCK_GHOST_13_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO,ENEMY.GHOST_13	,	-2.25f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_13	,	-0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_13	,	0.75f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_13	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_GHOST_13_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO,ENEMY.GHOST_13	,	-3.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_13	,	-1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_13	,	0.00f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_13	,	1.50f,7f},
+		{COMMAND.E_ZAKO,ENEMY.GHOST_13	,	3.00f,7f},
+	};
+
+    //花各ブロック
+    readonly private object[,] BLOCK_FLOWER_10_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO,ENEMY.FLOWER_10	,	-2f,7f},
+		{COMMAND.E_ZAKO,ENEMY.FLOWER_10	,	0f,7f},
+		{COMMAND.E_ZAKO,ENEMY.FLOWER_10	,	2f,7f},
+	};
+
+    //スライム(ランダム)各ブロック
+    readonly private object[,] BLOCK_RND_ST02_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST02_00	,	-1.5f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST02_00	,	0f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST02_00	,	1.5f,7f},
+	};
+    readonly private object[,] BLOCK_RND_ST02_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST02_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST02_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST02_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST02_00	,	2.25f,7f},
+	};
+
+	readonly private object[,] BLOCK_RND_ST03_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST03_00	,	-1.5f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST03_00	,	0f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST03_00	,	1.5f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ST03_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST03_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST03_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST03_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST03_00	,	2.25f,7f},
+	};
+
+	readonly private object[,] BLOCK_RND_ST04_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST04_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST04_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST04_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST04_00	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ST04_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST04_00	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST04_00	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST04_00	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST04_00	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST04_00	,	3.00f,7f},
+	};
+
+	readonly private object[,] BLOCK_RND_ST05_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST05_00	,	-1.5f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST05_00	,	0f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST05_00	,	1.5f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ST05_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST05_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST05_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST05_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST05_00	,	2.25f,7f},
+	};
+
+	readonly private object[,] BLOCK_RND_ST06_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST06_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST06_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST06_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST06_00	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ST06_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST06_00	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST06_00	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST06_00	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST06_00	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST06_00	,	3.00f,7f},
+	};
+
+	readonly private object[,] BLOCK_RND_ST07_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST07_00	,	-1.5f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST07_00	,	0f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST07_00	,	1.5f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ST07_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST07_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST07_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST07_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST07_00	,	2.25f,7f},
+	};
+
+	readonly private object[,] BLOCK_RND_ST08_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST08_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST08_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST08_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST08_00	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ST08_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST08_00	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST08_00	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST08_00	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST08_00	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST08_00	,	3.00f,7f},
+	};
+
+	readonly private object[,] BLOCK_RND_ST11_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST11_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST11_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST11_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST11_00	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ST11_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST11_00	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST11_00	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST11_00	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST11_00	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST11_00	,	3.00f,7f},
+	};
+
+	readonly private object[,] BLOCK_RND_ST12_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST12_00	,	-1.5f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST12_00	,	0f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST12_00	,	1.5f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ST12_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST12_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST12_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST12_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST12_00	,	2.25f,7f},
+	};
+
+	readonly private object[,] BLOCK_RND_ST13_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST13_00	,	-1.5f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST13_00	,	0f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST13_00	,	1.5f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ST13_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST13_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST13_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST13_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST13_00	,	2.25f,7f},
+	};
+
+	readonly private object[,] BLOCK_RND_ST14_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST14_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST14_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST14_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST14_00	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ST14_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST14_00	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST14_00	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST14_00	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST14_00	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST14_00	,	3.00f,7f},
+	};
+
+	readonly private object[,] BLOCK_RND_ST15_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST15_00	,	-1.5f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST15_00	,	0f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST15_00	,	1.5f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ST15_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST15_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST15_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST15_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST15_00	,	2.25f,7f},
+	};
+
+	readonly private object[,] BLOCK_RND_ST16_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST16_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST16_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST16_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST16_00	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ST16_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST16_00	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST16_00	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST16_00	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST16_00	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST16_00	,	3.00f,7f},
+	};
+
+	readonly private object[,] BLOCK_RND_ST17_03 = new object[3, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST17_00	,	-1.5f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST17_00	,	0f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST17_00	,	1.5f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ST17_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST17_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST17_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST17_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST17_00	,	2.25f,7f},
+	};
+
+	readonly private object[,] BLOCK_RND_ST18_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST18_00	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST18_00	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST18_00	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST18_00	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ST18_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ST18_00	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST18_00	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST18_00	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST18_00	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ST18_00	,	3.00f,7f},
+	};
+
+	readonly private object[,] BLOCK_RND_ENDLESS_LV01A_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01A	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01A	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01A	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01A	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV01A_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01A	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01A	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01A	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01A	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01A	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV01B_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01B	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01B	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01B	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01B	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV01B_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01B	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01B	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01B	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01B	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV01B	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV02_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV02	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV02	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV02	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV02	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV02_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV02	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV02	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV02	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV02	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV02	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV03_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV03	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV03	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV03	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV03	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV03_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV03	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV03	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV03	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV03	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV03	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV04_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV04	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV04	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV04	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV04	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV04_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV04	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV04	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV04	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV04	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV04	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV05_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV05	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV05	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV05	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV05	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV05_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV05	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV05	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV05	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV05	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV05	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV06_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV06	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV06	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV06	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV06	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV06_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV06	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV06	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV06	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV06	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV06	,	3.00f,7f},
+	};
+
+	readonly private object[,] BLOCK_RND_ENDLESS_LV07_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV07	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV07	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV07	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV07	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV07_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV07	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV07	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV07	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV07	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV07	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV08_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV08	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV08	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV08	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV08	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV08_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV08	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV08	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV08	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV08	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV08	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV09_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV09	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV09	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV09	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV09	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV09_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV09	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV09	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV09	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV09	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV09	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV10_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV10	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV10	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV10	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV10	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_LV10_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV10	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV10	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV10	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV10	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_LV10	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_HEAVEN_LV01_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV01	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV01	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV01	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV01	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_HEAVEN_LV01_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV01	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV01	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV01	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV01	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV01	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_HEAVEN_LV02_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV02	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV02	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV02	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV02	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_HEAVEN_LV02_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV02	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV02	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV02	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV02	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV02	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_HEAVEN_LV03_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV03	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV03	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV03	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV03	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_HEAVEN_LV03_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV03	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV03	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV03	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV03	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HEAVEN_LV03	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_HELL_LV01_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV01	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV01	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV01	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV01	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_HELL_LV01_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV01	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV01	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV01	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV01	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV01	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_HELL_LV02_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV02	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV02	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV02	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV02	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_HELL_LV02_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV02	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV02	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV02	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV02	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV02	,	3.00f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_HELL_LV03_04 = new object[4, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV03	,	-2.25f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV03	,	-0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV03	,	0.75f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV03	,	2.25f,7f},
+	};
+	readonly private object[,] BLOCK_RND_ENDLESS_HELL_LV03_05 = new object[5, 4]{
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV03	,	-3.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV03	,	-1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV03	,	0.00f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV03	,	1.50f,7f},
+		{COMMAND.E_ZAKO_RND,RANDOM.ENDLESS_HELL_LV03	,	3.00f,7f},
+	};
+}

@@ -1,0 +1,83 @@
+public class GM_EnemyList_Endless02 : GM_EnemyList
+{
+	readonly object[,] STAGE_SETTING = new object[,]
+	{
+		{COMMAND.START,	0,			0,			0},
+		{COMMAND.WAIT,	1f,			0,			0},
+		{COMMAND.LOOP1_START,	0,			0,			0},
+		{COMMAND.BLOCK,	BLOCK.RND_ENDLESS_LV05_05,		0,			0},
+		{COMMAND.WAIT,	0.7f,			0,			0},
+		{COMMAND.BLOCK,	BLOCK.RND_ENDLESS_LV05_04,		0,			0},
+		{COMMAND.WAIT,	0.7f,			0,			0},
+		{COMMAND.LOOP1_END,	50,		0,			0},
+		{COMMAND.WAIT_CLEAR,	0,			0,			0},
+		{COMMAND.E_BOSS,	ENEMY.BOSS_PRIEST_00,		0f,			7.0f},
+		{COMMAND.WAIT_CLEAR,	0,			0,			0},
+
+		{COMMAND.START,	0,			0,			0},
+		{COMMAND.LOOP1_START,	0,			0,			0},
+		{COMMAND.BLOCK,	BLOCK.RND_ENDLESS_LV06_05,		0,			0},
+		{COMMAND.WAIT,	0.7f,			0,			0},
+		{COMMAND.BLOCK,	BLOCK.RND_ENDLESS_LV06_04,		0,			0},
+		{COMMAND.WAIT,	0.7f,			0,			0},
+		{COMMAND.LOOP1_END,	50,		0,			0},
+		{COMMAND.WAIT_CLEAR,	0,			0,			0},
+		{COMMAND.E_BOSS,	ENEMY.BOSS_SPIRIT_00,		0f,			7.0f},
+		{COMMAND.WAIT_CLEAR,	0,			0,			0},
+
+		{COMMAND.START,	0,			0,			0},
+		{COMMAND.LOOP1_START,	0,			0,			0},
+		{COMMAND.BLOCK,	BLOCK.RND_ENDLESS_LV07_05,		0,			0},
+		{COMMAND.WAIT,	0.7f,			0,			0},
+		{COMMAND.BLOCK,	BLOCK.RND_ENDLESS_LV07_04,		0,			0},
+		{COMMAND.WAIT,	0.7f,			0,			0},
+		{COMMAND.LOOP1_END,	50,		0,			0},
+		{COMMAND.WAIT_CLEAR,	0,			0,			0},
+		{COMMAND.E_BOSS,	ENEMY.BOSS_CRYSTAL_00,		0f,			7.0f},
+		{COMMAND.WAIT_CLEAR,	0,			0,			0},
+
+		{COMMAND.START,	0,			0,			0},
+		{COMMAND.LOOP1_START,	0,			0,			0},
+		{COMMAND.BLOCK,	BLOCK.RND_ENDLESS_LV08_05,		0,			0},
+		{COMMAND.WAIT,	0.7f,			0,			0},
+		{COMMAND.BLOCK,	BLOCK.RND_ENDLESS_LV08_04,		0,			0},
+		{COMMAND.WAIT,	0.7f,			0,			0},
+		{COMMAND.LOOP1_END,	50,		0,			0},
+		{COMMAND.WAIT_CLEAR,	0,			0,			0},
+		{COMMAND.E_BOSS,	ENEMY.BOSS_PRINCE_00,		0f,			7.0f},
+		{COMMAND.WAIT_CLEAR,	0,			0,			0},
+
+		{COMMAND.START,	0,			0,			0},
+		{COMMAND.LOOP1_START,	0,			0,			0},
+		{COMMAND.BLOCK,	BLOCK.RND_ENDLESS_LV09_05,		0,			0},
+		{COMMAND.WAIT,	0.7f,			0,			0},
+		{COMMAND.BLOCK,	BLOCK.RND_ENDLESS_LV09_04,		0,			0},
+		{COMMAND.WAIT,	0.7f,			0,			0},
+		{COMMAND.LOOP1_END,	50,		0,			0},
+		{COMMAND.WAIT_CLEAR,	0,			0,			0},
+		{COMMAND.E_BOSS_RND,	RANDOM.ENDLESS_BOSS_NORMAL,		0f,			7.0f},
+		{COMMAND.WAIT_CLEAR,	0,			0,			0},
+
+		{COMMAND.START,	0,			0,			0},
+		{COMMAND.LOOP1_START,	0,			0,			0},
+		{COMMAND.LOOP2_START,	0,			0,			0},
+		{COMMAND.BLOCK,	BLOCK.RND_ENDLESS_LV10_05,		0,			0},
+		{COMMAND.WAIT,	0.7f,			0,			0},
+		{COMMAND.BLOCK,	BLOCK.RND_ENDLESS_LV10_04,		0,			0},
+		{COMMAND.WAIT,	0.7f,			0,			0},
+		{COMMAND.LOOP2_END,	50,		0,			0},
+		{COMMAND.WAIT_CLEAR,	0,			0,			0},
+		{COMMAND.E_BOSS_RND,	RANDOM.ENDLESS_BOSS_NORMAL,		0f,			7.0f},
+		{COMMAND.WAIT_CLEAR,	0,			0,			0},
+
+		{COMMAND.START,	0,			0,			0},
+		{COMMAND.LOOP1_END,			0,			0,			0}
+	};
+
+	// Use this for initialization
+	public override void init()
+	{
+		_stage = STAGE_SETTING;
+	}
+
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class CMN_AnimatorFlag : MonoBehaviour {
+	public bool flgOn;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CMN_MemorySize : CMN_DebugText {
+	// ---------- 更新 ----------
+	void Update() {
+	}
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class GM_EnemyList_St16 : GM_EnemyList {
+	readonly private object[,] STAGE_SETTING = new object[,] {
+		{ COMMAND.START			, 0		, 0	, 0		},
+		{ COMMAND.WAIT			, 1f	, 0	, 0		},
+		
+		{ COMMAND.LOOP1_START	, 0		, 0	, 0		},
+		{ COMMAND.WAIT			, 0.7f	, 0	, 0		},
+		{ COMMAND.BLOCK			, BLOCK.RND_ST16_04		, 0	, 0		},
+		{ COMMAND.WAIT			, 0.7f	, 0	, 0		},
+		{ COMMAND.BLOCK			, BLOCK.RND_ST16_05		, 0	, 0		},
+		{ COMMAND.LOOP1_END		, 50	, 0	, 0		},
+		
+		{ COMMAND.WAIT_CLEAR	, 0		, 0	, 0		},
+		{ COMMAND.WAIT_WARNING	, 0		, 0	, 0		},
+		{ COMMAND.E_BOSS		, ENEMY.BOSS_SPIRIT_10		,	0f	,	7f	},
+		{ COMMAND.WAIT_CLEAR	, 0		, 0	, 0		},
+		
+		{ COMMAND.END			, 0		, 0	, 0		}
+	};
+	
+	
+	public override void init ()
+	{
+		_stage = STAGE_SETTING;
+	}
+}
