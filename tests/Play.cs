@@ -1,0 +1,31 @@
+// Starts the host's player for a test: fresh engine, a temporary save file, stores and ads at
+// their first answers; collects what the program prints.
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.Advertisements;
+
+[assembly: Xunit.CollectionBehavior( DisableTestParallelization = true )]
+
+public static class Play {
+	public static StringWriter output;
+
+	public static Player start( string scene, Action<Player> beforeStart = null ) {
+		Environment.SetEnvironmentVariable( "PLAYERPREFS_FILE", Path.Combine( Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt" ) );
+		Advertisement.reset();
+		AndroidInAppPurchaseManager.storeFails = false;
+		IOSInAppPurchaseManager.storeFails = false;
+		output = new StringWriter();
+		Player player = new Player( output );
+		beforeStart?.Invoke( player );
+		player.start( scene );
+		return player;
+	}
+
+	public static int save( CMN_SaveData.SAVE_ID id ) { return CMN_SaveData.getData( id ); }
+
+	public static bool active( Player p, string name ) {
+		GameObject go = p.find( name );
+		return go != null && go.activeInHierarchy;
+	}
+}
