@@ -29,8 +29,10 @@ namespace UnityEngine {
 			return hit;
 		}
 
+		// timeScale が 0 の間は物理も止まる
 		internal static void step() {
 			float dt = Time.deltaTime;
+			if( dt <= 0 ) { return; }
 			foreach( Rigidbody2D body in Engine.live<Rigidbody2D>() ) { body.simulate( dt ); }
 
 			List<Collider2D> list = enabledColliders();
@@ -54,7 +56,8 @@ namespace UnityEngine {
 
 		static void message( Collider2D a, Collider2D b, string name ) {
 			foreach( var (self, other) in new[] { ( a, b ), ( b, a ) } ) {
-				if( self._destroyed || !self.gameObject.activeInHierarchy ) { continue; }
+				// 破棄された相手とは、Unity 5 と同じく知らせない
+				if( self._destroyed || other._destroyed || !self.gameObject.activeInHierarchy ) { continue; }
 				foreach( MonoBehaviour mb in self.gameObject.components.OfType<MonoBehaviour>().ToList() ) {
 					Engine.send( mb, name, other );
 				}
@@ -169,7 +172,6 @@ namespace UnityEngine {
 				position = _target;
 				return;
 			}
-			if( dt <= 0 ) { return; }
 			velocity = new Vector2( velocity.x + Physics2D.gravity.x * gravityScale * dt, velocity.y + Physics2D.gravity.y * gravityScale * dt );
 			position = new Vector2( position.x + velocity.x * dt, position.y + velocity.y * dt );
 		}

@@ -1,4 +1,4 @@
-// The start of the game: splash, then on to the menu.
+// The start of the game: splash, then on to the title.
 using UnityEngine;
 
 public static partial class Scenes {
@@ -11,7 +11,7 @@ public static partial class Scenes {
 	}
 
 	[Scene( "Title_Load" )]
-	static void Title_Load() { loading( "Menu_Load" ); }
+	static void Title_Load() { loading( "Title_Main" ); }
 
 	[Scene( "Menu_Load" )]
 	static void Menu_Load() {

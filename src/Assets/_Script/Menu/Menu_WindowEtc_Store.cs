@@ -167,6 +167,7 @@ public class Menu_WindowEtc_Store : MonoBehaviour
 		case STATE.RESTORE_COMPLETE:	_windowRestoreComplete.open();	break;
 		case STATE.DOLL_COMPLETE:		_windowDollComplete.open();		break;
 		case STATE.BG_BALL_COMPLETE:	_windowBGBallComplete.open();	break;
+		case STATE.ERROR:				_windowError.open();			break;
 		case STATE.NONE:		break;	// キャンセルはここに通るので特別にエラー扱いはしない
 		}
 		_windowConnect.SetActive( false );
