@@ -210,15 +210,15 @@ public static class GamePrefabs {
 		( "BossKingZako", typeof( GM_Enemy_Common_Chaser ), 10, 0.03f, 200, 100, new[] { ITEM.MONEY_0001 } ),
 		( "BossCrystal01", typeof( GM_Enemy_Boss_Crystal01 ), 10, 0.03f, 200, 100, new[] { ITEM.MONEY_0001 } ),
 		( "BossCrystal11", typeof( GM_Enemy_Boss_Crystal01 ), 10, 0.03f, 200, 100, new[] { ITEM.MONEY_0001 } ),
-		( "BossSerpent", null, 600, 0f, 200, 10000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0100, ITEM.MONEY_0100 } ),
-		( "BossWoodTree", null, 600, 0f, 200, 10000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0100, ITEM.MONEY_0100 } ),
-		( "BossBat", null, 600, 0f, 200, 10000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0100, ITEM.MONEY_0100 } ),
-		( "BossGolem", null, 700, 0f, 200, 10000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0100, ITEM.MONEY_0100 } ),
-		( "BossPriest", null, 700, 0f, 200, 10000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0100, ITEM.MONEY_0100 } ),
-		( "BossSpirit", null, 700, 0f, 200, 10000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0100, ITEM.MONEY_0100 } ),
-		( "BossCrystal", null, 800, 0f, 200, 10000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0100, ITEM.MONEY_0100 } ),
-		( "BossPrince", null, 800, 0f, 200, 10000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0100, ITEM.MONEY_0100 } ),
-		( "BossKing", null, 1000, 0f, 300, 50000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0500, ITEM.MONEY_0500 } ),
+		( "BossSerpent", null, 600, 0f, 100, 10000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0100, ITEM.MONEY_0100 } ),
+		( "BossWoodTree", null, 600, 0f, 100, 10000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0100, ITEM.MONEY_0100 } ),
+		( "BossBat", null, 600, 0f, 100, 10000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0100, ITEM.MONEY_0100 } ),
+		( "BossGolem", null, 700, 0f, 100, 10000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0100, ITEM.MONEY_0100 } ),
+		( "BossPriest", null, 700, 0f, 100, 10000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0100, ITEM.MONEY_0100 } ),
+		( "BossSpirit", null, 700, 0f, 100, 10000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0100, ITEM.MONEY_0100 } ),
+		( "BossCrystal", null, 800, 0f, 100, 10000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0100, ITEM.MONEY_0100 } ),
+		( "BossPrince", null, 800, 0f, 100, 10000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0100, ITEM.MONEY_0100 } ),
+		( "BossKing", null, 1000, 0f, 150, 50000, new[] { ITEM.MONEY_0500, ITEM.MONEY_0500, ITEM.MONEY_0500 } ),
 	};
 
 	// ボスが持つ子（表示と死亡エフェクト）
@@ -304,7 +304,7 @@ public static class GamePrefabs {
 	public static GM_EnemyManager enemyManager() {
 		GM_EnemyManager em = Build.add<GM_EnemyManager>( "objEnemy" );
 		GameObject shot = enemyShot( "pfEnemyShot", 100 );
-		GameObject bossShot = enemyShot( "pfBossShot", 150 );
+		GameObject bossShot = enemyShot( "pfBossShot", 100 );
 		GameObject magicSquare = Build.prefab( "pfMagicSquare" );
 		Build.draw( magicSquare, "magic_square" );
 		Build.add<Animator>( magicSquare );
