@@ -2,6 +2,7 @@
 // adds the game's components and sets their fields.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -69,6 +70,33 @@ public static class Build {
 		if( spriteName != null ) { draw( go, spriteName ); }
 		box( go, w, h );
 		return go.AddComponent<CMN_Touch>();
+	}
+
+	// OFF/ON の絵と当たり判定のある CMN_Button（絵は既定で NAME_off と NAME_on）
+	public static CMN_Button button( string name, GameObject parent, float x, float y, float w, float h, string off = null, string on = null ) {
+		GameObject go = obj( name, parent, x, y );
+		CMN_Button b = add<CMN_Button>( go );
+		b._spBtnOff = sprite( off ?? name + "_off" );
+		b._spBtnOn = sprite( on ?? name + "_on" );
+		draw( go, null ).sprite = b._spBtnOff;
+		box( go, w, h );
+		return b;
+	}
+
+	// 数字のスコア: 子の桁（右端が1の位）に 0..9 と null の絵
+	public static GM_Score score( GameObject go, int digits, float width = 0.3f ) {
+		GM_Score s = add<GM_Score>( go );
+		s._overNull = true;
+		s._spriteNum = Enumerable.Range( 0, 10 ).Select( i => sprite( i.ToString() ) ).Append( sprite( "null" ) ).ToArray();
+		s._renderNum = new SpriteRenderer[digits];
+		for( int i = 0; i < digits; i++ ) {
+			s._renderNum[i] = draw( obj( "digit" + i, go, -i * width, 0 ), "null" );
+		}
+		return s;
+	}
+
+	public static GM_Score score( string name, GameObject parent, float x, float y, int digits, float width = 0.3f ) {
+		return score( obj( name, parent, x, y ), digits, width );
 	}
 
 	// 名前で項目を設定する（private の [SerializeField] も）

@@ -5,6 +5,7 @@ using UnityEngine.Advertisements;
 using Xunit;
 using ID = CMN_SaveData.SAVE_ID;
 using static GameScreen;
+using static Play;
 
 public class AdTests {
 	// 二人が倒れて結果へ。3回目からは確率で広告ボタンが出る（出るまでやり直す）

@@ -6,6 +6,7 @@ using UnityEngine;
 using Xunit;
 using ID = CMN_SaveData.SAVE_ID;
 using static GameScreen;
+using static Play;
 
 public class BossTests {
 	// 鍛えた二人（攻撃、防御、速さ、範囲が最高）と自動攻撃

@@ -5,6 +5,7 @@ using UnityEngine;
 using Xunit;
 using ID = CMN_SaveData.SAVE_ID;
 using static GameScreen;
+using static Play;
 
 // ゲームのテストが共に使う: メニューからの開始と画面の読み取り
 public static class GameScreen {
@@ -37,18 +38,6 @@ public static class GameScreen {
 	public static bool until( Player p, Func<bool> done, float seconds ) {
 		for( int i = 0; i < seconds * 60 && !done(); i++ ) { p.frames( 1 ); }
 		return done();
-	}
-
-	// 画面に出ている物の絵
-	public static string sprite( Player p, string path ) {
-		return p.screen().Skip( 1 ).Select( l => l.Split( ' ' ) ).Where( w => w[0].EndsWith( path ) ).Select( w => w[1] ).FirstOrDefault();
-	}
-
-	// 画面に出ているスコアの数字（上の桁から、空の桁を除く）
-	public static string digits( Player p, string score ) {
-		return string.Concat( p.screen().Skip( 1 ).Select( l => l.Split( ' ' ) )
-			.Where( w => w[0].Contains( score + "/digit" ) && w[1] != "null" )
-			.OrderByDescending( w => w[0] ).Select( w => w[1] ) );
 	}
 
 	public static float gauge( Player p, string name ) { return p.find( name ).transform.localScale.x; }

@@ -5,6 +5,7 @@ using UnityEngine;
 using Xunit;
 using ID = CMN_SaveData.SAVE_ID;
 using static GameScreen;
+using static Play;
 
 public class GameTestsEnd {
 	// 結果: スコア、ハイスコア、撃破数、お金（人形で 4 倍）。保存して、終了でメニューへ

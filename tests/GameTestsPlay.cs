@@ -5,6 +5,7 @@ using UnityEngine;
 using Xunit;
 using ID = CMN_SaveData.SAVE_ID;
 using static GameScreen;
+using static Play;
 
 public class GameTestsPlay {
 	// 斬られた敵は傷を負って押し戻され、二度目で倒れてお金を落とす。撃破数とスコアが画面に出る

@@ -3,22 +3,10 @@ using UnityEngine;
 using Xunit;
 using ID = CMN_SaveData.SAVE_ID;
 
-// メニューのテストが共に使う: 画面の読み取り
+// メニューのテストが共に使う: 保存データを置いてメニューから
 public static class MenuScreen {
 	public static Player start( ID id = ID.MONEY, int value = 0 ) {
 		return Play.start( "Menu_Main", _ => CMN_SaveData.setData( id, value ) );
-	}
-
-	// 画面に出ている、名前（パスの末尾）の物の絵
-	public static string sprite( Player p, string path ) {
-		return p.screen().Skip( 1 ).Select( l => l.Split( ' ' ) )
-			.Where( w => w[0] == path || w[0].EndsWith( "/" + path ) ).Select( w => w[1] ).FirstOrDefault();
-	}
-
-	// 画面に出ているスコアの数字（空の桁を除く）
-	public static string digits( Player p, string path ) {
-		return string.Concat( p.screen().Skip( 1 ).Select( l => l.Split( ' ' ) )
-			.Where( w => w[0].Contains( path + "/num" ) && w[1] != "null" ).Select( w => w[1] ) );
 	}
 }
 
@@ -68,11 +56,11 @@ public class MenuTests {
 		Player p = MenuScreen.start( ID.CLEAR_STAGE, 9 );
 		Assert.True( on( p, "objWorldExtra" ) && on( p, "btnStage11" ) && on( p, "btnEndless03" ) );
 		Assert.False( on( p, "objWorldNormal" ) || on( p, "btnStage11/ClearStar" ) || on( p, "btnStage12" ) || on( p, "btnEndless04" ) );
-		Assert.Equal( "btnWorld_extra", MenuScreen.sprite( p, "btnWorldChange" ) );
+		Assert.Equal( "btnWorld_extra", Play.sprite( p, "btnWorldChange" ) );
 		p.tap( "btnWorldChange" );
 		Assert.True( on( p, "objWorldNormal" ) && on( p, "btnStage09/ClearStar" ) );
 		Assert.False( on( p, "objWorldExtra" ) );
-		Assert.Equal( "btnWorld_normal", MenuScreen.sprite( p, "btnWorldChange" ) );
+		Assert.Equal( "btnWorld_normal", Play.sprite( p, "btnWorldChange" ) );
 	}
 
 	// エンドレスの最高スコアが数字で出る
@@ -83,7 +71,7 @@ public class MenuTests {
 			CMN_SaveData.setData( ID.SCORE_ENDLESS01, 12345 );
 		} );
 		p.frames( 1 );
-		Assert.Equal( "12345", MenuScreen.digits( p, "clsScore_Endless01" ) );
+		Assert.Equal( "12345", Play.digits( p, "clsScore_Endless01" ) );
 	}
 
 	// ステージを押すと選んだステージを覚え、開始音、0.8 秒後に Game_Load

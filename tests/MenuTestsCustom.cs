@@ -17,11 +17,11 @@ public class MenuTestsCustom {
 	[Fact]
 	public void PricesShowAndGreyOrHide() {
 		Player p = custom( 1200, ID.KNIGHT_LEVEL_DEFENSE, 9 );
-		Assert.Equal( "1200", MenuScreen.digits( p, "clsScoreMoney" ) );
-		Assert.Equal( "100", MenuScreen.digits( p, "btnLevelup_Offense" ) );
-		Assert.Equal( "btnLevelup", MenuScreen.sprite( p, "btnLevelup_Offense" ) );
-		Assert.Equal( "3000", MenuScreen.digits( p, "btnLevelup_Combo" ) );
-		Assert.Equal( "btnLevelup_gray", MenuScreen.sprite( p, "btnLevelup_Combo" ) );
+		Assert.Equal( "1200", Play.digits( p, "clsScoreMoney" ) );
+		Assert.Equal( "100", Play.digits( p, "btnLevelup_Offense" ) );
+		Assert.Equal( "btnLevelup", Play.sprite( p, "btnLevelup_Offense" ) );
+		Assert.Equal( "3000", Play.digits( p, "btnLevelup_Combo" ) );
+		Assert.Equal( "btnLevelup_gray", Play.sprite( p, "btnLevelup_Combo" ) );
 		Assert.False( p.find( "btnLevelup_Combo" ).GetComponent<BoxCollider2D>().enabled );
 		p.tap( "btnLevelup_Combo" );
 		Assert.False( Play.active( p, "windowLevelup" ) );
@@ -33,17 +33,17 @@ public class MenuTestsCustom {
 	public void LevelupOkPaysAndSaves() {
 		Player p = custom( 1200 );
 		p.tap( "btnLevelup_Offense" );
-		Assert.Equal( "text_offense", MenuScreen.sprite( p, "windowLevelup/srText" ) );
-		Assert.Equal( "lv1", MenuScreen.sprite( p, "clsTextLevel10_Before" ) );
-		Assert.Equal( "lv2", MenuScreen.sprite( p, "clsTextLevel10_After" ) );
-		Assert.Equal( "100", MenuScreen.digits( p, "clsScore_Money" ) );
+		Assert.Equal( "text_offense", Play.sprite( p, "windowLevelup/srText" ) );
+		Assert.Equal( "lv1", Play.sprite( p, "clsTextLevel10_Before" ) );
+		Assert.Equal( "lv2", Play.sprite( p, "clsTextLevel10_After" ) );
+		Assert.Equal( "100", Play.digits( p, "clsScore_Money" ) );
 		p.tap( "btnOK" );
 		Assert.False( Play.active( p, "windowLevelup" ) );
 		Assert.Equal( 1, Play.save( ID.KNIGHT_LEVEL_OFFENSE ) );
 		Assert.Equal( 1100, Play.save( ID.MONEY ) );
-		Assert.Equal( "1100", MenuScreen.digits( p, "clsScoreMoney" ) );
-		Assert.Equal( "lv2", MenuScreen.sprite( p, "textLevel_Offense" ) );
-		Assert.Equal( "500", MenuScreen.digits( p, "btnLevelup_Offense" ) );
+		Assert.Equal( "1100", Play.digits( p, "clsScoreMoney" ) );
+		Assert.Equal( "lv2", Play.sprite( p, "textLevel_Offense" ) );
+		Assert.Equal( "500", Play.digits( p, "btnLevelup_Offense" ) );
 	}
 
 	// キャンセルは何も変えない
@@ -55,7 +55,7 @@ public class MenuTestsCustom {
 		Assert.False( Play.active( p, "windowLevelup" ) );
 		Assert.Equal( 0, Play.save( ID.KNIGHT_LEVEL_ATTACK_SPEED ) );
 		Assert.Equal( 1200, Play.save( ID.MONEY ) );
-		Assert.Equal( "lv1", MenuScreen.sprite( p, "textLevel_AttackSpeed" ) );
+		Assert.Equal( "lv1", Play.sprite( p, "textLevel_AttackSpeed" ) );
 	}
 
 	// コンボは3段階の表記
@@ -64,9 +64,9 @@ public class MenuTestsCustom {
 		Player p = custom( 30000, ID.WITCH_LEVEL_COMBO, 1 );
 		p.tap( "btnChara_Witch" );
 		p.tap( "objWindow_Witch/btnLevelup_Combo" );
-		Assert.Equal( "lv2of3", MenuScreen.sprite( p, "clsTextLevel03_Before" ) );
-		Assert.Equal( "lv3of3", MenuScreen.sprite( p, "clsTextLevel03_After" ) );
+		Assert.Equal( "lv2of3", Play.sprite( p, "clsTextLevel03_Before" ) );
+		Assert.Equal( "lv3of3", Play.sprite( p, "clsTextLevel03_After" ) );
 		Assert.False( Play.active( p, "clsTextLevel10_Before" ) );
-		Assert.Equal( "30000", MenuScreen.digits( p, "clsScore_Money" ) );
+		Assert.Equal( "30000", Play.digits( p, "clsScore_Money" ) );
 	}
 }

@@ -34,15 +34,15 @@ public class MenuTestsEtc {
 		Assert.False( Play.active( p, "clsWindowOption" ) );
 		Assert.Equal( 0, Play.save( ID.OPTION_BTN_LAYOUT ) + Play.save( ID.OPTION_AUTO_ATTACK ) );
 		p.tap( "btnOption" );
-		Assert.Equal( "btnLayoutA_on", MenuScreen.sprite( p, "btnLayoutA" ) );
+		Assert.Equal( "btnLayoutA_on", Play.sprite( p, "btnLayoutA" ) );
 		p.tap( "btnLayoutB" );
 		p.tap( "btnAutoAttackOn" );
 		p.tap( "btnEnter" );
 		Assert.Equal( 1, Play.save( ID.OPTION_BTN_LAYOUT ) );
 		Assert.Equal( 1, Play.save( ID.OPTION_AUTO_ATTACK ) );
 		p.tap( "btnOption" );
-		Assert.Equal( "btnLayoutB_on", MenuScreen.sprite( p, "btnLayoutB" ) );
-		Assert.Equal( "btnAutoAttackOn_on", MenuScreen.sprite( p, "btnAutoAttackOn" ) );
+		Assert.Equal( "btnLayoutB_on", Play.sprite( p, "btnLayoutB" ) );
+		Assert.Equal( "btnAutoAttackOn_on", Play.sprite( p, "btnAutoAttackOn" ) );
 	}
 
 	// ヘルプが開いて閉じる

@@ -17,14 +17,9 @@ public static partial class Scenes {
 		gm._clsItem = Z.itemManager();
 
 		// 上の表示: スコア、撃破数、獲得金額、ポーズボタン
-		GameObject header = Build.obj( "Header", null, 0, 0, Z.Z_BUTTON );
-		Build.draw( Build.obj( "LabelScore", header, -3.0f, 5.6f ), "label_score" );
-		gm._clsScorePoint = Z.score( "clsScorePoint", header, 0.6f, 5.6f, 8 );
-		Build.draw( Build.obj( "LabelKill", header, -3.0f, 5.15f ), "label_kill" );
-		gm._clsScoreKill = Z.score( "clsScoreKill", header, -1.2f, 5.15f, 5 );
-		Build.draw( Build.obj( "LabelMoney", header, -0.6f, 5.15f ), "label_money" );
-		gm._clsScoreMoney = Z.score( "clsScoreMoney", header, 2.0f, 5.15f, 8 );
-		gm._btnPause = Z.button( "btnPause", header, 3.05f, 5.35f, 0.9f, 0.9f, "btn_pause" );
+		GameObject header;
+		( header, gm._clsScorePoint, gm._clsScoreKill, gm._clsScoreMoney ) = Z.header();
+		gm._btnPause = Build.button( "btnPause", header, 3.05f, 5.35f, 0.9f, 0.9f );
 
 		// ボスの HP ゲージ
 		GM_BossStatus boss = Build.add<GM_BossStatus>( "BossStatus", null, 0, 4.6f );
@@ -90,8 +85,8 @@ public static partial class Scenes {
 		GM_PauseWindow w = Build.add<GM_PauseWindow>( "clsPauseWindow" );
 		w.transform.position = new Vector3( 0, 0, Z.Z_WINDOW );
 		Build.draw( w.gameObject, "pause_window" );
-		w._btnResume = Z.button( "btnResume", w.gameObject, 0, 0.6f, 3.0f, 0.9f, "btn_resume" );
-		w._btnTitle = Z.button( "btnTitle", w.gameObject, 0, -0.8f, 3.0f, 0.9f, "btn_title" );
+		w._btnResume = Build.button( "btnResume", w.gameObject, 0, 0.6f, 3.0f, 0.9f );
+		w._btnTitle = Build.button( "btnTitle", w.gameObject, 0, -0.8f, 3.0f, 0.9f );
 		w.gameObject.SetActive( false );
 		return w;
 	}
@@ -100,16 +95,16 @@ public static partial class Scenes {
 		GM_ResultWindow w = Build.add<GM_ResultWindow>( "clsResultWindow" );
 		w.transform.position = new Vector3( 0, 0, Z.Z_WINDOW );
 		Build.draw( w.gameObject, "result_window" );
-		w._clsScore = Z.score( "clsScore", w.gameObject, 2.0f, 2.4f, 8 );
-		w._clsHighScore = Z.score( "clsHighScore", w.gameObject, 2.0f, 1.6f, 8 );
+		w._clsScore = Build.score( "clsScore", w.gameObject, 2.0f, 2.4f, 8 );
+		w._clsHighScore = Build.score( "clsHighScore", w.gameObject, 2.0f, 1.6f, 8 );
 		w._objHighScore = Build.obj( "objHighScore", w.gameObject, 0.9f, 1.6f );
 		Build.draw( w._objHighScore, "new_record" );
-		w._clsKill = Z.score( "clsKill", w.gameObject, 2.0f, 0.8f, 5 );
-		w._clsMoney = Z.score( "clsMoney", w.gameObject, 2.0f, 0f, 8 );
+		w._clsKill = Build.score( "clsKill", w.gameObject, 2.0f, 0.8f, 5 );
+		w._clsMoney = Build.score( "clsMoney", w.gameObject, 2.0f, 0f, 8 );
 		w._objDoll = Build.obj( "objDoll", w.gameObject, -2.2f, 0f );
 		Build.draw( w._objDoll, "doll_x4" );
-		w._btnEnd = Z.button( "btnEnd", w.gameObject, -1.3f, -2.5f, 2.2f, 0.9f, "btn_end" );
-		w._btnPlayCM = Z.button( "btnPlayCM", w.gameObject, 1.3f, -2.5f, 2.2f, 0.9f, "btn_play_cm" );
+		w._btnEnd = Build.button( "btnEnd", w.gameObject, -1.3f, -2.5f, 2.2f, 0.9f );
+		w._btnPlayCM = Build.button( "btnPlayCM", w.gameObject, 1.3f, -2.5f, 2.2f, 0.9f );
 		w.gameObject.SetActive( false );
 		return w;
 	}

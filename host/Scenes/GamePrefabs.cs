@@ -35,17 +35,6 @@ public static class GamePrefabs {
 		return go;
 	}
 
-	// 押せるボタン（CMN_Button、OFF/ON の絵、当たり判定）
-	public static CMN_Button button( string name, GameObject parent, float x, float y, float w, float h, string spriteName ) {
-		GameObject go = Build.obj( name, parent, x, y );
-		Build.draw( go, spriteName + "_off" );
-		Build.box( go, w, h );
-		CMN_Button b = Build.add<CMN_Button>( go );
-		b._spBtnOff = Build.sprite( spriteName + "_off" );
-		b._spBtnOn = Build.sprite( spriteName + "_on" );
-		return b;
-	}
-
 	// ----- 自機の攻撃 -----
 	// GM_PlayerAttack と子の当たり判定。斬撃・全体・爆発は、アニメーションの終わりに flgOn が立つ
 	public static GameObject attack( string name, KIND kind, int damage, float w, float h, float length, float offsetY = 0f,
@@ -159,9 +148,9 @@ public static class GamePrefabs {
 		Build.draw( pm._objGaugeSP, "gauge_sp" );
 
 		GameObject btnSP = Build.obj( "BtnAttackSP", null, 1.2f, -5.04f, Z_BUTTON );
-		pm._btnAttackSP = button( "btnAttackSP", btnSP, 0, 0, 1.3f, 1.3f, "btn_attack_sp" );
+		pm._btnAttackSP = Build.button( "btnAttackSP", btnSP, 0, 0, 1.3f, 1.3f );
 		GameObject btnChange = Build.obj( "BtnCharaChange", null, 2.7f, -5.04f, Z_BUTTON );
-		pm._btnCharaChange = button( "btnCharaChange", btnChange, 0, 0, 1.3f, 1.3f, "btn_chara_change" );
+		pm._btnCharaChange = Build.button( "btnCharaChange", btnChange, 0, 0, 1.3f, 1.3f );
 
 		pm._objDamageFlash = sprite( "objDamageFlash", null, "damage_flash", 0, 0, Z_BUTTON + 0.5f );
 		pm._objDamageFlash.GetComponent<SpriteRenderer>().color = new Color( 1, 1, 1, 0 );
@@ -343,16 +332,15 @@ public static class GamePrefabs {
 	}
 
 	// ----- 画面の部品 -----
-	// 数字の表示（右の桁から）: 絵は "0".."9" と "null"
-	public static GM_Score score( string name, GameObject parent, float x, float y, int digits, float width = 0.3f ) {
-		GM_Score s = Build.add<GM_Score>( name, parent, x, y );
-		s._overNull = true;
-		s._spriteNum = Enumerable.Range( 0, 10 ).Select( i => Build.sprite( i.ToString() ) ).Append( Build.sprite( "null" ) ).ToArray();
-		s._renderNum = new SpriteRenderer[digits];
-		for( int i = 0; i < digits; i++ ) {
-			s._renderNum[i] = Build.draw( Build.obj( "digit" + i, s.gameObject, -i * width, 0 ), "null" );
-		}
-		return s;
+	// 上の表示（Header）: スコア、撃破数、獲得金額
+	public static (GameObject header, GM_Score point, GM_Score kill, GM_Score money) header() {
+		GameObject header = Build.obj( "Header", null, 0, 0, Z_BUTTON );
+		Build.draw( Build.obj( "LabelScore", header, -3.0f, 5.6f ), "label_score" );
+		GM_Score point = Build.score( "clsScorePoint", header, 0.6f, 5.6f, 8 );
+		Build.draw( Build.obj( "LabelKill", header, -3.0f, 5.15f ), "label_kill" );
+		GM_Score kill = Build.score( "clsScoreKill", header, -1.2f, 5.15f, 5 );
+		Build.draw( Build.obj( "LabelMoney", header, -0.6f, 5.15f ), "label_money" );
+		return ( header, point, kill, Build.score( "clsScoreMoney", header, 2.0f, 5.15f, 8 ) );
 	}
 
 	// 名前の付いた音をクラスのすべての AudioClip の項目に（_clipXxx → "SE_Xxx" など）

@@ -51,33 +51,6 @@ static class MenuParts {
 	public const string GAME_SOUNDS = "Game/Sound";
 
 	// ----- 部品 -----
-	// OFF/ON の絵と当たり判定のあるボタン
-	public static CMN_Button button( string name, GameObject parent, float x, float y, float w, float h, string off = null, string on = null ) {
-		GameObject go = Build.obj( name, parent, x, y );
-		CMN_Button b = Build.add<CMN_Button>( go );
-		b._spBtnOff = Build.sprite( off ?? name + "_off" );
-		b._spBtnOn = Build.sprite( on ?? name + "_on" );
-		Build.draw( go, null ).sprite = b._spBtnOff;
-		Build.box( go, w, h );
-		return b;
-	}
-
-	// 数字のスコア（子の桁、右端が1の位）
-	public static GM_Score score( GameObject go, int digits ) {
-		GM_Score s = Build.add<GM_Score>( go );
-		s._overNull = true;
-		s._spriteNum = Enumerable.Range( 0, 10 ).Select( n => Build.sprite( n.ToString() ) ).Append( Build.sprite( "null" ) ).ToArray();
-		s._renderNum = new SpriteRenderer[digits];
-		for( int i = digits - 1; i >= 0; i-- ) {
-			s._renderNum[i] = Build.draw( Build.obj( "num" + i, go, ( ( digits - 1 ) * 0.5f - i ) * 0.24f, 0 ), null );
-		}
-		return s;
-	}
-
-	public static GM_Score score( string name, GameObject parent, float x, float y, int digits ) {
-		return score( Build.obj( name, parent, x, y ), digits );
-	}
-
 	// レベル表記（10段階は lv1..lv10、3段階は lv1of3..lv3of3）
 	public static Menu_Text_Level level( string name, GameObject parent, float x, float y, int max ) {
 		GameObject go = Build.obj( name, parent, x, y );
@@ -98,15 +71,15 @@ static class MenuParts {
 	public static CMN_WindowEnter enterWindow( string name, GameObject parent, float enterY ) {
 		GameObject go = window( name, parent, -1 );
 		CMN_WindowEnter w = Build.add<CMN_WindowEnter>( go );
-		w._btnEnter = button( "btnEnter", go, 0, enterY, 2.4f, 0.9f );
+		w._btnEnter = Build.button( "btnEnter", go, 0, enterY, 2.4f, 0.9f );
 		return w;
 	}
 
 	static CMN_WindowOkCancel okCancelWindow( string name, GameObject parent ) {
 		GameObject go = window( name, parent, -1 );
 		CMN_WindowOkCancel w = Build.add<CMN_WindowOkCancel>( go );
-		w._btnOK = button( "btnOK", go, -1.2f, -1f, 2f, 0.9f );
-		w._btnCancel = button( "btnCancel", go, 1.2f, -1f, 2f, 0.9f );
+		w._btnOK = Build.button( "btnOK", go, -1.2f, -1f, 2f, 0.9f );
+		w._btnCancel = Build.button( "btnCancel", go, 1.2f, -1f, 2f, 0.9f );
 		return w;
 	}
 
@@ -124,22 +97,22 @@ static class MenuParts {
 		endless( q, q._objWorldNormal, "02", 1.2f );
 		endless( q, q._objWorldExtra, "03", -1.2f );
 		endless( q, q._objWorldExtra, "04", 1.2f );
-		q._btnWorldChange = button( "btnWorldChange", win, 2.4f, 4.9f, 2f, 0.8f, "btnWorld_normal", "btnWorld_extra" );
+		q._btnWorldChange = Build.button( "btnWorldChange", win, 2.4f, 4.9f, 2f, 0.8f, "btnWorld_normal", "btnWorld_extra" );
 		return win;
 	}
 
 	// ステージボタン（3x3）とクリアの星
 	static void stage( Menu_WindowQuest q, GameObject world, string id, int i ) {
-		CMN_Button b = button( "btnStage" + id, world, ( i % 3 - 1 ) * 2.2f, 3.5f - ( i / 3 ) * 1.6f, 2f, 1.3f );
+		CMN_Button b = Build.button( "btnStage" + id, world, ( i % 3 - 1 ) * 2.2f, 3.5f - ( i / 3 ) * 1.6f, 2f, 1.3f );
 		Build.draw( Build.obj( "ClearStar", b.gameObject, 0.7f, 0.4f ), "clear_star" );
 		Build.set( q, "_btnStage" + id, b );
 	}
 
 	// エンドレスボタンと最高スコア
 	static void endless( Menu_WindowQuest q, GameObject world, string id, float x ) {
-		CMN_Button b = button( "btnEndless" + id, world, x, -1.4f, 2.2f, 1.4f );
+		CMN_Button b = Build.button( "btnEndless" + id, world, x, -1.4f, 2.2f, 1.4f );
 		Build.set( q, "_btnEndless" + id, b );
-		Build.set( q, "_clsScore_Endless" + id, score( "clsScore_Endless" + id, b.gameObject, 0, -0.35f, 8 ) );
+		Build.set( q, "_clsScore_Endless" + id, Build.score( "clsScore_Endless" + id, b.gameObject, 0, -0.35f, 8, 0.24f ) );
 	}
 
 	// ----- カスタム -----
@@ -149,10 +122,10 @@ static class MenuParts {
 	public static GameObject customWindow() {
 		GameObject win = window( "objWindow_Custom", null );
 		Menu_WindowCustom c = Build.add<Menu_WindowCustom>( win );
-		c._btnChara_Common = button( "btnChara_Common", win, -2.2f, 4.6f, 2f, 0.9f );
-		c._btnChara_Knight = button( "btnChara_Knight", win, 0f, 4.6f, 2f, 0.9f );
-		c._btnChara_Witch = button( "btnChara_Witch", win, 2.2f, 4.6f, 2f, 0.9f );
-		c._clsScoreMoney = score( "clsScoreMoney", win, 1f, 3.6f, 8 );
+		c._btnChara_Common = Build.button( "btnChara_Common", win, -2.2f, 4.6f, 2f, 0.9f );
+		c._btnChara_Knight = Build.button( "btnChara_Knight", win, 0f, 4.6f, 2f, 0.9f );
+		c._btnChara_Witch = Build.button( "btnChara_Witch", win, 2.2f, 4.6f, 2f, 0.9f );
+		c._clsScoreMoney = Build.score( "clsScoreMoney", win, 1f, 3.6f, 8, 0.24f );
 
 		GameObject common = window( "objWindow_Common", win );
 		Menu_WindowCustom_Common cc = Build.add<Menu_WindowCustom_Common>( common );
@@ -187,8 +160,8 @@ static class MenuParts {
 			Build.draw( Build.obj( "text_" + n, win, -2f, y ), null ).sprite = text;
 			Build.set( target, "_sprText_" + n, text );
 			Build.set( target, "_textLevel_" + n, level( "textLevel_" + n, win, 0.2f, y, n == "Combo" ? 3 : 10 ) );
-			CMN_Button b = button( "btnLevelup_" + n, win, 2f, y, 2.4f, 0.8f, "btnLevelup", "btnLevelup_gray" );
-			score( b.gameObject, 6 );
+			CMN_Button b = Build.button( "btnLevelup_" + n, win, 2f, y, 2.4f, 0.8f, "btnLevelup", "btnLevelup_gray" );
+			Build.score( b.gameObject, 6, 0.24f );
 			Build.set( target, "_btnLevelup_" + n, b.gameObject );
 		}
 	}
@@ -201,9 +174,9 @@ static class MenuParts {
 		up._clsTextLevel10_After = level( "clsTextLevel10_After", go, 1f, 0.8f, 10 );
 		up._clsTextLevel03_Before = level( "clsTextLevel03_Before", go, -1f, 0.8f, 3 );
 		up._clsTextLevel03_After = level( "clsTextLevel03_After", go, 1f, 0.8f, 3 );
-		up._clsScore_Money = score( "clsScore_Money", go, 0, -0.4f, 6 );
-		up._btnOK = button( "btnOK", go, -1.2f, -2f, 2f, 0.9f );
-		up._btnCancel = button( "btnCancel", go, 1.2f, -2f, 2f, 0.9f );
+		up._clsScore_Money = Build.score( "clsScore_Money", go, 0, -0.4f, 6, 0.24f );
+		up._btnOK = Build.button( "btnOK", go, -1.2f, -2f, 2f, 0.9f );
+		up._btnCancel = Build.button( "btnCancel", go, 1.2f, -2f, 2f, 0.9f );
 		return up;
 	}
 
@@ -211,10 +184,10 @@ static class MenuParts {
 	public static GameObject etcWindow() {
 		GameObject win = window( "objWindow_Etc", null );
 		Menu_WindowEtc e = Build.add<Menu_WindowEtc>( win );
-		e._btnHelp = button( "btnHelp", win, 0, 2.5f, 3f, 1f );
-		e._btnStore = button( "btnStore", win, 0, 1f, 3f, 1f );
-		e._btnOption = button( "btnOption", win, 0, -0.5f, 3f, 1f );
-		e._btnTitle = button( "btnTitle", win, 0, -2f, 3f, 1f );
+		e._btnHelp = Build.button( "btnHelp", win, 0, 2.5f, 3f, 1f );
+		e._btnStore = Build.button( "btnStore", win, 0, 1f, 3f, 1f );
+		e._btnOption = Build.button( "btnOption", win, 0, -0.5f, 3f, 1f );
+		e._btnTitle = Build.button( "btnTitle", win, 0, -2f, 3f, 1f );
 		e._clsWindowHelp = enterWindow( "clsWindowHelp", win, -3.5f );
 		e._clsWindowStore = storeWindow( win );
 		e._clsWindowOption = optionWindow( win );
@@ -224,14 +197,14 @@ static class MenuParts {
 	static Menu_WindowEtc_Store storeWindow( GameObject parent ) {
 		GameObject go = window( "clsWindowStore", parent, -1 );
 		Menu_WindowEtc_Store s = Build.add<Menu_WindowEtc_Store>( go );
-		s._btnClose = button( "btnClose", go, 2.6f, 4.4f, 1f, 1f );
-		s._btnDoll = button( "btnDoll", go, -1.4f, 1.5f, 2.4f, 2.4f );
-		s._btnBGBall = button( "btnBGBall", go, 1.4f, 1.5f, 2.4f, 2.4f );
-		s._btnRestore = button( "btnRestore", go, 0, -2f, 3f, 1f );
+		s._btnClose = Build.button( "btnClose", go, 2.6f, 4.4f, 1f, 1f );
+		s._btnDoll = Build.button( "btnDoll", go, -1.4f, 1.5f, 2.4f, 2.4f );
+		s._btnBGBall = Build.button( "btnBGBall", go, 1.4f, 1.5f, 2.4f, 2.4f );
+		s._btnRestore = Build.button( "btnRestore", go, 0, -2f, 3f, 1f );
 		// デバッグ用の消費ボタン（製品では出さない）
-		s._btnDebugConsumeA = button( "btnDebugConsumeA", go, -1.4f, -3.5f, 2f, 0.8f );
+		s._btnDebugConsumeA = Build.button( "btnDebugConsumeA", go, -1.4f, -3.5f, 2f, 0.8f );
 		s._btnDebugConsumeA.gameObject.SetActive( false );
-		s._btnDebugConsumeB = button( "btnDebugConsumeB", go, 1.4f, -3.5f, 2f, 0.8f );
+		s._btnDebugConsumeB = Build.button( "btnDebugConsumeB", go, 1.4f, -3.5f, 2f, 0.8f );
 		s._btnDebugConsumeB.gameObject.SetActive( false );
 		s._windowConnect = window( "windowConnect", go, -1 );
 		s._windowDoll = okCancelWindow( "windowDoll", go );
@@ -246,12 +219,12 @@ static class MenuParts {
 	static Menu_WindowEtc_Option optionWindow( GameObject parent ) {
 		GameObject go = window( "clsWindowOption", parent, -1 );
 		Menu_WindowEtc_Option o = Build.add<Menu_WindowEtc_Option>( go );
-		o._btnLayoutA = button( "btnLayoutA", go, -1.2f, 1.5f, 2f, 1f );
-		o._btnLayoutB = button( "btnLayoutB", go, 1.2f, 1.5f, 2f, 1f );
-		o._btnAutoAttackOff = button( "btnAutoAttackOff", go, -1.2f, 0f, 2f, 1f );
-		o._btnAutoAttackOn = button( "btnAutoAttackOn", go, 1.2f, 0f, 2f, 1f );
-		o._btnEnter = button( "btnEnter", go, -1.2f, -2.5f, 2f, 1f );
-		o._btnCancel = button( "btnCancel", go, 1.2f, -2.5f, 2f, 1f );
+		o._btnLayoutA = Build.button( "btnLayoutA", go, -1.2f, 1.5f, 2f, 1f );
+		o._btnLayoutB = Build.button( "btnLayoutB", go, 1.2f, 1.5f, 2f, 1f );
+		o._btnAutoAttackOff = Build.button( "btnAutoAttackOff", go, -1.2f, 0f, 2f, 1f );
+		o._btnAutoAttackOn = Build.button( "btnAutoAttackOn", go, 1.2f, 0f, 2f, 1f );
+		o._btnEnter = Build.button( "btnEnter", go, -1.2f, -2.5f, 2f, 1f );
+		o._btnCancel = Build.button( "btnCancel", go, 1.2f, -2.5f, 2f, 1f );
 		return o;
 	}
 

@@ -27,13 +27,7 @@ public static partial class Scenes {
 		gm._clsItem = Z.itemManager();
 
 		// 上の表示: スコア、撃破数、獲得金額
-		GameObject header = Build.obj( "Header", null, 0, 0, Z.Z_BUTTON );
-		Build.draw( Build.obj( "LabelScore", header, -3.0f, 5.6f ), "label_score" );
-		gm._clsScorePoint = Z.score( "clsScorePoint", header, 0.6f, 5.6f, 8 );
-		Build.draw( Build.obj( "LabelKill", header, -3.0f, 5.15f ), "label_kill" );
-		gm._clsScoreKill = Z.score( "clsScoreKill", header, -1.2f, 5.15f, 5 );
-		Build.draw( Build.obj( "LabelMoney", header, -0.6f, 5.15f ), "label_money" );
-		gm._clsScoreMoney = Z.score( "clsScoreMoney", header, 2.0f, 5.15f, 8 );
+		( _, gm._clsScorePoint, gm._clsScoreKill, gm._clsScoreMoney ) = Z.header();
 
 		Build.add<GM_CameraControl>( "objCameraControl" );
 
@@ -48,7 +42,7 @@ public static partial class Scenes {
 			GameObject w = Build.obj( "listWindowTutorial" + i, null, 0, 0.5f, Z.Z_WINDOW );
 			Build.draw( w, "tutorial_window" + i );
 			CMN_WindowEnter win = Build.add<CMN_WindowEnter>( w );
-			win._btnEnter = Z.button( "btnEnter", w, 0, -1.6f, 2.0f, 0.8f, "btn_ok" );
+			win._btnEnter = Build.button( "btnEnter", w, 0, -1.6f, 2.0f, 0.8f );
 			gm._listWindowTutorial[i] = win;
 		}
 
