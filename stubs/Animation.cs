@@ -30,10 +30,9 @@ namespace UnityEngine {
 		public float speed = 1f;
 		public List<Clip> clips = new List<Clip>();
 		Clip _current;
+		List<Key> _keys;			// 再生中のクリップのキー（時間順）
 		float _time;
 		int _nextKey;
-
-		public string currentClip { get { return _current?.name; } }
 
 		public void SetTrigger( string name ) { play( clips.FirstOrDefault( c => c.trigger == name ) ); }
 
@@ -44,6 +43,7 @@ namespace UnityEngine {
 		void play( Clip clip ) {
 			if( clip == null ) { return; }
 			_current = clip;
+			_keys = clip.keys.OrderBy( k => k.time ).ToList();
 			_time = 0;
 			_nextKey = 0;
 		}
@@ -51,9 +51,8 @@ namespace UnityEngine {
 		internal void advance() {
 			if( _current == null || !enabled ) { return; }
 			_time += Time.deltaTime * speed;
-			List<Key> keys = _current.keys.OrderBy( k => k.time ).ToList();
-			while( _nextKey < keys.Count && keys[_nextKey].time <= _time ) {
-				apply( keys[_nextKey++] );
+			while( _nextKey < _keys.Count && _keys[_nextKey].time <= _time ) {
+				apply( _keys[_nextKey++] );
 			}
 			if( _time >= _current.length ) {
 				if( _current.loop && _current.length > 0 ) {

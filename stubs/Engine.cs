@@ -57,7 +57,7 @@ namespace UnityEngine {
 			Time.reset();
 			Input.clear();
 			Physics2D.reset();
-			Random.InitState( 0 );
+			Random.seed( 0 );
 		}
 
 		// シーンを読み込む（フレームの終わりに）
@@ -220,9 +220,7 @@ namespace UnityEngine {
 		public static void Log( object message ) { Engine.print( "[log] " + message ); }
 	}
 
-	public class AsyncOperation {
-		public bool isDone { get; internal set; }
-	}
+	public class AsyncOperation { }
 }
 
 namespace UnityEngine.SceneManagement {

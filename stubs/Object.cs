@@ -59,8 +59,6 @@ namespace UnityEngine {
 
 		public Transform transform { get { return _transform; } }
 
-		public bool activeSelf { get { return _activeSelf; } }
-
 		public bool activeInHierarchy {
 			get { return !_destroyed && _activeSelf && ( _transform.parent is null || _transform.parent.gameObject.activeInHierarchy ); }
 		}
@@ -103,8 +101,6 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string name { get { return gameObject.name; } }
-		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 	}
 

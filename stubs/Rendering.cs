@@ -53,7 +53,7 @@ namespace UnityEngine {
 			return folders.TryGetValue( path, out var list ) ? list.OfType<T>().ToArray() : new T[0];
 		}
 
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 	}
 
 	// 保存は環境変数 PLAYERPREFS_FILE のテキストファイル（なければ作業フォルダーの playerprefs.txt）
