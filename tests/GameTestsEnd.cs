@@ -34,6 +34,20 @@ public class GameTestsEnd {
 		Assert.Empty( Engine.errors );
 	}
 
+	// 前の記録を超えると新記録の印が出て記録が変わる。お金は最大値で止まる
+	[Fact]
+	public void ANewHighScoreShowsTheRecordMarkAndMoneyStopsAtItsMaximum() {
+		Player p = playing( ( ID.SCORE_ST01, 1 ), ( ID.MONEY, GM_GameManager.MONEY_MAX - 1 ) );
+		Assert.True( until( p, () => on( p, "clsResultWindow" ), 30f ) );
+		int score = int.Parse( digits( p, "clsScorePoint" ) );
+		Assert.True( score > 1 && int.Parse( digits( p, "clsScoreMoney" ) ) > 1 );
+		Assert.True( on( p, "objHighScore" ) );
+		Assert.False( on( p, "clsHighScore" ) );
+		Assert.Equal( score, Play.save( ID.SCORE_ST01 ) );
+		Assert.Equal( GM_GameManager.MONEY_MAX, Play.save( ID.MONEY ) );
+		Assert.Empty( Engine.errors );
+	}
+
 	// ポーズで時間が止まって窓が開き、再開で続き、タイトルで広告なしの結果へ
 	[Fact]
 	public void PauseStopsTimeAndTitleEndsToTheResultWithoutAnAd() {
