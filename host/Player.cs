@@ -107,10 +107,7 @@ public class Player {
 			return Camera.main.worldToScreen( new Vector3( x, num( xy[1] ), 0 ) );
 		}
 		GameObject go = find( target ) ?? throw new ArgumentException( "nothing named " + target );
-		Collider2D col = go.GetComponent<Collider2D>();
-		Vector3 p = go.transform.position;
-		if( col != null ) { p = new Vector3( p.x + col.offset.x * go.transform.localScale.x, p.y + col.offset.y * go.transform.localScale.y, 0 ); }
-		return Camera.main.worldToScreen( p );
+		return Camera.main.worldToScreen( go.transform.position );
 	}
 
 	public static string path( GameObject go ) {
