@@ -46,6 +46,24 @@ public class MenuTestsCustom {
 		Assert.Equal( "500", Play.digits( p, "btnLevelup_Offense" ) );
 	}
 
+	// 開いた窓は下のボタンへのタッチを止める: キャラもタブも替わらず、OK は開いた時のレベルアップを払う
+	[Fact]
+	public void TheOpenWindowBlocksTheButtonsUnderIt() {
+		Player p = custom( 5000, ID.KNIGHT_LEVEL_OFFENSE, 3 );
+		p.tap( "btnLevelup_Offense" );
+		p.tap( "btnChara_Witch" );
+		p.tap( "btnLevelup_AttackSpeed" );
+		p.tap( "btnMainTab_Quest" );
+		Assert.True( Play.active( p, "objWindow_Knight" ) );
+		Assert.False( Play.active( p, "objWindow_Quest" ) );
+		Assert.Equal( "lv4", Play.sprite( p, "clsTextLevel10_Before" ) );
+		Assert.Equal( "3000", Play.digits( p, "clsScore_Money" ) );
+		p.tap( "btnOK" );
+		Assert.Equal( 4, Play.save( ID.KNIGHT_LEVEL_OFFENSE ) );
+		Assert.Equal( 0, Play.save( ID.WITCH_LEVEL_ATTACK_SPEED ) );
+		Assert.Equal( 2000, Play.save( ID.MONEY ) );
+	}
+
 	// キャンセルは何も変えない
 	[Fact]
 	public void LevelupCancelChangesNothing() {

@@ -61,10 +61,12 @@ static class MenuParts {
 	}
 
 	// 窓（背景の絵は名前から: objWindow_Quest -> window_quest、windowDoll -> window_doll）
+	// 手前に開く窓（z が負）は画面を覆う当たり判定を自分のボタンの奥に持ち、下のボタンへのタッチを止める
 	static GameObject window( string name, GameObject parent, float z = 0 ) {
 		GameObject go = Build.obj( name, parent, 0, 0, z );
 		string art = name.Replace( "objWindow_", "" ).Replace( "clsWindow", "" ).Replace( "window", "" ).Replace( "obj", "" );
 		Build.draw( go, "window_" + art.ToLowerInvariant() );
+		if( z < 0 ) { Build.box( Build.obj( "touchGuard", go, 0, 0, 0.5f ), 7f, 11f ); }
 		return go;
 	}
 
