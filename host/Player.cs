@@ -56,16 +56,20 @@ public class Player {
 
 	public void wait( float seconds ) { frames( (int)Math.Round( seconds / Engine.FRAME ) ); }
 
-	void step( TouchPhase phase, Vector2 pos ) {
-		Input.addTouch( pos.x, pos.y, phase );
+	// 指 0 以外のタッチの間、押したままの指 0 は止まったまま
+	void step( TouchPhase phase, Vector2 pos, int fingerId = 0 ) {
+		if( fingerId != 0 ) { Input.addTouch( _heldPos.x, _heldPos.y, TouchPhase.Stationary ); }
+		Input.addTouch( pos.x, pos.y, phase, fingerId );
 		Engine.step();
 	}
 
 	// ----- タッチ -----
+	// 押したままの指がある時は2本目の指
 	public void tap( string target ) {
 		Vector2 pos = screenPoint( target );
-		step( TouchPhase.Began, pos );
-		step( TouchPhase.Ended, pos );
+		int fingerId = _held ? 1 : 0;
+		step( TouchPhase.Began, pos, fingerId );
+		step( TouchPhase.Ended, pos, fingerId );
 	}
 
 	public void press( string target ) {

@@ -63,6 +63,21 @@ public class GameTestsPlay {
 		Assert.Empty( Engine.errors );
 	}
 
+	// 一本目の指で押したまま二本目の指で切替: 魔女が前で溜めが続き、離すと魔女の溜め攻撃
+	[Fact]
+	public void ASecondFingerChangesWhileTheFirstHoldsTheCharge() {
+		Player p = playing();
+		p.press( "0 -1" );
+		p.wait( 1.5f );
+		p.tap( "btnCharaChange" );
+		p.wait( 2.7f );
+		Assert.Equal( -2.8f, pos( p, WITCH ).y, 2 );
+		Assert.Equal( 0.6f, p.find( "objChargeAura" ).GetComponent<SpriteRenderer>().color.a, 2 );
+		p.release();
+		Assert.Equal( 30, p.find( "pfAttackCharge(Clone)" ).GetComponent<GM_PlayerAttack>()._damage );
+		Assert.Empty( Engine.errors );
+	}
+
 	// 磁石がアイテムを引き寄せ、お金は額が増え、パワーアップは時間の間だけ攻撃が強い
 	[Fact]
 	public void ItemsAreDrawnInAndCollectedAndPowerUpLastsItsTime() {
