@@ -94,12 +94,12 @@ namespace UnityEngine {
 					send( mb, "Start" );
 				}
 			}
+			Physics2D.step();
 			foreach( MonoBehaviour mb in liveBehaviours() ) {
 				if( mb._started && mb.enabled && mb.gameObject.activeInHierarchy && !mb._destroyed ) {
 					send( mb, "Update" );
 				}
 			}
-			Physics2D.step();
 			foreach( Animator a in live<Animator>() ) { a.advance(); }
 			foreach( AudioSource a in live<AudioSource>() ) { a.advance(); }
 			flushDestroys();

@@ -71,6 +71,19 @@ public class GameTestsEnd {
 		Assert.Empty( Engine.errors );
 	}
 
+	// ポーズを押したフレームに拾ったお金も、見出しと結果で同じ
+	[Fact]
+	public void ACoinTakenOnThePauseFrameCountsInTheHeaderAndTheResult() {
+		Player p = playing();
+		Vector3 knight = pos( p, KNIGHT );
+		p.find( "objItem" ).GetComponent<GM_ItemManager>().addItem( GM_ItemManager.KIND.MONEY_0050, knight.x, knight.y, 0, 0, false );
+		p.tap( "btnPause" );
+		p.tap( "btnTitle" );
+		Assert.Equal( "50", digits( p, "clsScoreMoney" ) );
+		Assert.Equal( "50", digits( p, "clsMoney" ) );
+		Assert.Empty( Engine.errors );
+	}
+
 	// 操作設定 B では HP/SP の窓と二つのボタンが左右逆
 	[Fact]
 	public void LayoutBMirrorsTheStatusWindowAndTheButtons() {
