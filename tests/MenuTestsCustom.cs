@@ -53,7 +53,7 @@ public class MenuTestsCustom {
 		p.tap( "btnLevelup_Offense" );
 		p.tap( "btnChara_Witch" );
 		p.tap( "btnLevelup_AttackSpeed" );
-		p.tap( "btnMainTab_Quest" );
+		p.tap( "-2.4 -5.7" );	// クエストのタブの下の端
 		Assert.True( Play.active( p, "objWindow_Knight" ) );
 		Assert.False( Play.active( p, "objWindow_Quest" ) );
 		Assert.Equal( "lv4", Play.sprite( p, "clsTextLevel10_Before" ) );

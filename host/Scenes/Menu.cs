@@ -66,7 +66,7 @@ static class MenuParts {
 		GameObject go = Build.obj( name, parent, 0, 0, z );
 		string art = name.Replace( "objWindow_", "" ).Replace( "clsWindow", "" ).Replace( "window", "" ).Replace( "obj", "" );
 		Build.draw( go, "window_" + art.ToLowerInvariant() );
-		if( z < 0 ) { Build.box( Build.obj( "touchGuard", go, 0, 0, 0.5f ), 7f, 11f ); }
+		if( z < 0 ) { Build.box( Build.obj( "touchGuard", go, 0, 0, 0.5f ), 7.2f, 11.84f ); }
 		return go;
 	}
 
