@@ -43,8 +43,8 @@ namespace UnityEngine {
 	}
 
 	public static class Screen {
-		public static int width { get { return 720; } }
-		public static int height { get { return 1184; } }
+		public static int width { get; set; } = 720;
+		public static int height { get; set; } = 1184;
 		public static ScreenOrientation orientation = ScreenOrientation.Portrait;
 		public static bool autorotateToPortrait;
 		public static bool autorotateToPortraitUpsideDown;

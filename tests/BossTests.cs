@@ -99,6 +99,24 @@ public class BossTests {
 		Assert.Empty( Engine.errors );
 	}
 
+	// 水晶は勇者へ向きを変えながら迫る。右へ少し下りる時に勇者が上へ動くと、近い回り方（上）へ向く
+	[Fact]
+	public void ACrystalTurnsTheShortWayTowardThePlayer() {
+		Player p = playing();
+		Vector3 pl = pos( p, "objPlayer" );
+		GameObject crystal = p.find( "objEnemy" ).GetComponent<GM_EnemyManager>().createChara( GM_EnemyList.ENEMY.BOSS_CRYSTAL_01, pl.x - 3.4f, pl.y + 0.2f );
+		p.frames( 35 );
+		p.press( "0 -2" );
+		p.frames( 7 );
+		p.drag( 0, -1.2f );
+		p.release();
+		p.frames( 20 );
+		float y = crystal.transform.position.y;
+		p.frames( 10 );
+		Assert.True( crystal.transform.position.y > y );
+		Assert.Empty( Engine.errors );
+	}
+
 	// 天界のエンドレス: ランダムの敵の後にランダムのボス、倒すと次の段へ続く
 	[Fact]
 	public void AnEndlessModeGoesOnPastItsFirstBoss() {

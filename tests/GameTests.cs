@@ -43,6 +43,15 @@ public static class GameScreen {
 	public static float gauge( Player p, string name ) { return p.find( name ).transform.localScale.x; }
 }
 
+// 触れる面のフリック（checkFlick_Multi）を毎フレーム読み、最後の結果を覚える
+public class FlickReader : MonoBehaviour {
+	public CMN_Touch.TOUCH_STATE seen;
+	void Update() {
+		CMN_Touch.TOUCH_STATE state = GetComponent<CMN_Touch>().checkFlick_Multi();
+		if( state != CMN_Touch.TOUCH_STATE.NONE ) { seen = state; }
+	}
+}
+
 public class GameTests {
 	// メニューの1面から: 1面の背景と敵の並び、二人が下から定位置へ上がる
 	[Fact]
@@ -62,9 +71,11 @@ public class GameTests {
 	[Fact]
 	public void DragMovesTheKnightWithinItsAreaAndTheWitchFollows() {
 		Player p = playing();
+		FlickReader flick = p.find( "touchControl" ).AddComponent<FlickReader>();
 		p.press( "0 -2" );
 		p.frames( 10 );
 		p.drag( 6, 6 );
+		Assert.Equal( CMN_Touch.TOUCH_STATE.FLICK_UP, flick.seen );
 		Assert.Equal( 2.9f, pos( p, KNIGHT ).x, 2 );
 		Assert.Equal( 2.3f, pos( p, KNIGHT ).y, 2 );
 		Assert.True( pos( p, WITCH ).y < 0 );

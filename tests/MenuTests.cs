@@ -25,6 +25,21 @@ public class MenuTests {
 		Assert.False( on( p, "objWindow_Custom" ) || on( p, "objWindow_Etc" ) );
 	}
 
+	// 基準より横に広い画面（タブレット）では、縦いっぱいに基準の比率で映し、左右に同じ幅の帯を残す
+	[Fact]
+	public void AWiderScreenShowsTheMenuBetweenBarsAtTheSides() {
+		try {
+			Player p = Play.start( "Menu_Main", _ => { Screen.width = 768; Screen.height = 1024; } );
+			Rect r = Camera.main.rect;
+			Assert.Equal( 720f / 1184f, r.width * 768f / ( r.height * 1024f ), 3 );
+			Assert.Equal( 1f, r.x * 2f + r.width, 3 );
+		}
+		finally {
+			Screen.width = 720;
+			Screen.height = 1184;
+		}
+	}
+
 	// タブはそれぞれ自分の窓だけを出す
 	[Fact]
 	public void TabsShowTheirWindowAlone() {

@@ -54,7 +54,7 @@ public class CMN_Camera2D : MonoBehaviour {
 			// 横基準
 			if( rSetScreen > rMainScreen ) {
 				// カメラの横位置の調整
-				rFitScreen = rSetScreen / rMainScreen;
+				rFitScreen = rMainScreen / rSetScreen;
 				camera.rect = new Rect( (1.0f - rFitScreen)*0.5f, 0.0f, rFitScreen, 1.0f );
 			}
 			// 縦基準

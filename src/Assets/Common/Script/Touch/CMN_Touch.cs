@@ -128,7 +128,7 @@ public class CMN_Touch : MonoBehaviour {
 					Vector2 nowPos = touch.position;
 
 					float x = _touchStartPos.x - nowPos.x;
-					float y = _touchStartPos.y - nowPos.y;
+					float y = nowPos.y - _touchStartPos.y;
 
 					if( Mathf.Abs(y) > Mathf.Abs(x) ){
 						if( y >= FLICK_LENGTH ){

@@ -93,6 +93,8 @@ public class GM_Enemy_Boss_Crystal01 : GM_Enemy
 		// 180を超える回転は時間がかかるので逆ルートを通る
 		if(v > 180)
 			v -= 360;
+		else if(v < -180)
+			v += 360;
 		// 回転の制限
 		if(v > MOVE_ROT)
 			deg = _moveRotBefore + MOVE_ROT;
