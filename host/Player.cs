@@ -23,23 +23,28 @@ public class Player {
 
 	public string scene { get { return Engine.sceneName; } }
 
-	// 1行のコマンドを実行する（quit か終了で false）
+	// 1行のコマンドを実行する（quit か終了で false）。数の足りない・読めない行や、無い物を指す行は知らせて次へ
 	public bool run( string line ) {
 		string[] w = line.Trim().Split( ' ', StringSplitOptions.RemoveEmptyEntries );
 		if( w.Length == 0 || w[0].StartsWith( "#" ) ) { return !Engine.quit; }
 		string rest = string.Join( " ", w.Skip( 1 ) );
-		switch( w[0] ) {
-			case "wait": wait( num( w[1] ) ); break;
-			case "frames": frames( (int)num( w[1] ) ); break;
-			case "tap": tap( rest ); break;
-			case "press": press( rest ); break;
-			case "drag": drag( num( w[1] ), num( w[2] ) ); break;
-			case "release": release(); break;
-			case "key": key( rest ); break;
-			case "answer": answer( rest == "yes" ); break;
-			case "show": foreach( string s in screen() ) { _out.WriteLine( s ); } break;
-			case "quit": return false;
-			default: _out.WriteLine( "unknown command: " + w[0] ); break;
+		try {
+			switch( w[0] ) {
+				case "wait": wait( num( w[1] ) ); break;
+				case "frames": frames( (int)num( w[1] ) ); break;
+				case "tap": tap( rest ); break;
+				case "press": press( rest ); break;
+				case "drag": drag( num( w[1] ), num( w[2] ) ); break;
+				case "release": release(); break;
+				case "key": key( rest ); break;
+				case "answer": answer( rest == "yes" ); break;
+				case "show": foreach( string s in screen() ) { _out.WriteLine( s ); } break;
+				case "quit": return false;
+				default: _out.WriteLine( "unknown command: " + w[0] ); break;
+			}
+		}
+		catch( Exception e ) when( e is IndexOutOfRangeException || e is FormatException || e is ArgumentException ) {
+			_out.WriteLine( "cannot run \"" + line.Trim() + "\": " + e.Message );
 		}
 		return !Engine.quit;
 	}

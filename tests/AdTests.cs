@@ -31,7 +31,7 @@ public class AdTests {
 		Player p = resultWithAd();
 		p.tap( "btnPlayCM" );
 		Assert.Contains( "[ad] playing", Play.output.ToString() );
-		Assert.True( on( p, "objWindow_PlayFinish" ) );
+		Assert.False( on( p, "objWindow_PlayFinish" ) );
 		p.frames( Advertisement.AD_FRAMES );
 		Assert.Equal( "SBG_Load", p.scene );
 		p.frames( 2 );

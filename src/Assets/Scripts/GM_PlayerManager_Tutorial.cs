@@ -206,8 +206,8 @@ public class GM_PlayerManager_Tutorial : GM_PlayerManager
 		}
 		else
 		{
-			_charaMain.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f, 1.0f, BTN_MOVE_INTERVAL);
-			_charaSub.GetComponent<SpriteRenderer>().color  = new Color(1.0f, 1.0f, 1.0f, BTN_MOVE_INTERVAL);
+			_charaMain.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f, 1.0f, 0.1f);
+			_charaSub.GetComponent<SpriteRenderer>().color  = new Color(1.0f, 1.0f, 1.0f, 0.1f);
 		}
 		_flgDamageAnime = !_flgDamageAnime;
 
@@ -376,7 +376,7 @@ public class GM_PlayerManager_Tutorial : GM_PlayerManager
 
 
 
-					float posMoveZ = GM_Enemy.getPositionZ(this.transform.position.y - ANCHOR_POINT_Y);
+					float posMoveZ = GM_Enemy.getPositionZ(posMoveY - ANCHOR_POINT_Y);
 
 
 
@@ -546,7 +546,7 @@ public class GM_PlayerManager_Tutorial : GM_PlayerManager
 	public void addSP_Max()
 	{
 		_sp += HP_SP_MAX;
-		if(_sp > HP_SP_MAX)
+		if(_sp >= HP_SP_MAX)
 		{
 			_sp = HP_SP_MAX;
 

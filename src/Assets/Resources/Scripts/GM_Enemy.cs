@@ -169,7 +169,7 @@ public class GM_Enemy : CMN_ObjectBase {
 	protected float getDeg360 (float deg)
 	{
 		if (deg < 0.0f) {
-			deg = deg % 360 + 360;
+			deg = (deg % 360 + 360) % 360;
 		} else if (deg >= 360.0f) {
 			deg = deg % 360;
 		}

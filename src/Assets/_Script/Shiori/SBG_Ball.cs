@@ -40,6 +40,7 @@ public class SBG_Ball : MonoBehaviour
 				float velocityAngleR = Mathf.Atan2( velocity.y, velocity.x );
 				float velocityAngleD = velocityAngleR * Mathf.Rad2Deg;
 				float result = (angleD - velocityAngleD);
+				if( result > 180f )		result -= 360f;
 				if( result > -90f && result < 90f )
 				{
 					if( result >= 0 )		velocityAngleR = (angleD - 90f) * Mathf.Deg2Rad;		// 時計回りに移動

@@ -478,7 +478,7 @@ public class GM_PlayerManager : CMN_ObjectBase
 				{
 					posY = MOVE_AREA_Y1;
 				}
-				float posZ = GM_Enemy.getPositionZ(this.transform.position.y-ANCHOR_POINT_Y);
+				float posZ = GM_Enemy.getPositionZ(posY-ANCHOR_POINT_Y);
 				setPosition(posX,posY,posZ);
 			}
 			else
@@ -738,7 +738,7 @@ public class GM_PlayerManager : CMN_ObjectBase
 	public void addSP_EnemyDamage()
 	{
 		_sp += SP_ENEMY_DAMAGE;
-		if(_sp > HP_SP_MAX)
+		if(_sp >= HP_SP_MAX)
 		{
 			_sp = HP_SP_MAX;
 			_btnAttackSP.setButtonOff();
@@ -749,7 +749,7 @@ public class GM_PlayerManager : CMN_ObjectBase
 	public void addSP_EnemyDead()
 	{
 		_sp += SP_ENEMY_DEAD;
-		if(_sp > HP_SP_MAX)
+		if(_sp >= HP_SP_MAX)
 		{
 			_sp = HP_SP_MAX;
 			_btnAttackSP.setButtonOff();

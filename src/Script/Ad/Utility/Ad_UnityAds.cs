@@ -65,7 +65,6 @@ public class Ad_UnityAds : MonoBehaviour {
 			};
 			
 			Advertisement.Show( null, options );
-			_objWindow_PlayFinish.SetActive(true);
 		}
 		// 初期化失敗
 		else {
@@ -116,6 +115,7 @@ public class Ad_UnityAds : MonoBehaviour {
 		// 終了
 		else {
 			_state = STATE.PLAY_FINISH;
+			_objWindow_PlayFinish.SetActive(true);
 		}
 	}
 }

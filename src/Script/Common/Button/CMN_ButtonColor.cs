@@ -16,6 +16,6 @@ public class CMN_ButtonColor : CMN_Touch {
 	
 	// ボタンON
 	public void setButtonOn() {
-		GetComponent<SpriteRenderer>().color = new Color( 1.0f, 1.0f, 1.0f );
+		GetComponent<SpriteRenderer>().color = _colorON;
 	}
 }

@@ -64,14 +64,14 @@ public abstract class CMN_ObjectBase : MonoBehaviour {
 			float dumy = Mathf.Floor( set_deg / 360.0f );
 			set_deg = set_deg - dumy * 360.0f;
 		}
-		GetComponent<Transform>().eulerAngles = new Vector3( 0.0f, 0.0f, deg );
-		return GetComponent<Transform>().rotation.z;
+		GetComponent<Transform>().eulerAngles = new Vector3( 0.0f, 0.0f, set_deg );
+		return GetComponent<Transform>().eulerAngles.z;
 	}
 	
 	// 回転加算
 	public float addRotation( float deg ) {
 		GetComponent<Transform>().Rotate( 0.0f, 0.0f, deg );
-		return GetComponent<Transform>().rotation.z;
+		return GetComponent<Transform>().eulerAngles.z;
 	}
 	
 	// 透明度
