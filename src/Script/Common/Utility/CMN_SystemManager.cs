@@ -5,7 +5,7 @@ public class CMN_SystemManager : MonoBehaviour {
 	// ---------- 初期化 ----------
 	void Awake() {
 		//---- 画面スリープしない設定 -----
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		// ----- フレームレート設定 -----
 		Application.targetFrameRate = 60;
