@@ -62,7 +62,7 @@ public class CMN_Touch : MonoBehaviour {
 	{
 		if( touch.phase == TouchPhase.Began ){
 			Vector2 position = Camera.main.ScreenToWorldPoint(touch.position);
-			Collider2D hit = (Collider2D)Physics2D.OverlapPoint(position);
+			Collider2D hit = Physics2D.OverlapPoint(position);
 			
 			if( hit && gameObject.GetComponent<Collider2D>()==hit ){
 
@@ -111,7 +111,7 @@ public class CMN_Touch : MonoBehaviour {
 	{
 		if( touch.phase == TouchPhase.Began ){
 			Vector2 position = Camera.main.ScreenToWorldPoint(touch.position);
-			Collider2D hit = (Collider2D)Physics2D.OverlapPoint(position);
+			Collider2D hit = Physics2D.OverlapPoint(position);
 			
 			if( hit && gameObject.GetComponent<Collider2D>()==hit ){
 				
