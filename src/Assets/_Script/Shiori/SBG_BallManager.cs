@@ -119,7 +119,7 @@ public class SBG_BallManager : MonoBehaviour
 		}
 
 		// ゲーム開始時にProjectに並べたボールのプレハブから複製を作成
-		GameObject obj = (GameObject)Instantiate( pfBall );
+		GameObject obj = Instantiate( pfBall );
 		obj.transform.position = new Vector3( posX, posY, obj.transform.position.z );
 		obj.GetComponent<Rigidbody2D>().AddForce( new Vector2( forceX, forceY ) );
 		_listBall.Add( obj );
