@@ -47,8 +47,7 @@ public class CMN_Camera2D : MonoBehaviour {
 		// 縦画面の場合
 		else {
 			// カメラ設定
-			float Camera_Height = 5.920000f;
-			camera.orthographicSize = Camera_Height;		// 横サイズに合わせて表示する Hightのサイズは縦サイズの半分ぐらい
+			camera.orthographicSize = 5.92f;		// 横サイズに合わせて表示する Hightのサイズは縦サイズの半分ぐらい
 			rSetScreen = BASE_SCREEN_HEIGHT / BASE_SCREEN_WIDTH;
 			rMainScreen = (float)Screen.height / (float)Screen.width;
 			// 横基準
