@@ -84,15 +84,13 @@ public abstract class CMN_ObjectBase : MonoBehaviour {
 		else if( setAlpha < 0.0f ) {
 			setAlpha = 0.0f;
 		}
-		Color setColor = new Color( 1, 1, 1, setAlpha );
-		sprite.color = setColor;
+		sprite.color = new Color( 1, 1, 1, setAlpha );
 		return setAlpha;
 	}
 	
 	public float addAlpha( float alpha ) {
 		SpriteRenderer sprite = GetComponent<SpriteRenderer>();
-		float resultAlpha = setAlpha( sprite.color.a + alpha );
-		return resultAlpha;
+		return setAlpha( sprite.color.a + alpha );
 	}
 	
 	// ----- シーン移行系 -----
