@@ -13,7 +13,7 @@ public class GM_PlayerManager_Tutorial : GM_PlayerManager
 
 		// 状態
 		_state = STATE.START;			// 状態
-		_speed = 1;						// プレイヤーの移動スピード
+		_speed = SPEED_Y_NORMAL;		// プレイヤーの移動スピード
 
 
 		// [体力]・[Special]ゲージ
@@ -59,9 +59,9 @@ public class GM_PlayerManager_Tutorial : GM_PlayerManager
 
 		// ボタンのオフ
 		_btnAttackSP.setButtonOff();
-		_btnAttackSP.setColor(0.3f, 0.3f, 0.3f);
+		_btnAttackSP.setColor(BTN_ENABLE_COLOR, BTN_ENABLE_COLOR, BTN_ENABLE_COLOR);
 		_btnCharaChange.setButtonOff();
-		_btnCharaChange.setColor(0.3f, 0.3f, 0.3f);
+		_btnCharaChange.setColor(BTN_ENABLE_COLOR, BTN_ENABLE_COLOR, BTN_ENABLE_COLOR);
 
 
 		// ゲージ表示の更新
@@ -180,7 +180,7 @@ public class GM_PlayerManager_Tutorial : GM_PlayerManager
 		// パワーアップの終了
 		if(_flgPowerUp)
 		{
-			if(Time.time - _powerupStartTime > 20.0f)
+			if(Time.time - _powerupStartTime > POWERUP_TIME)
 			{
 				_flgPowerUp = false;
 				_charaMain.powerUp_End();
@@ -214,7 +214,7 @@ public class GM_PlayerManager_Tutorial : GM_PlayerManager
 
 
 		// 時間で終了
-		if(Time.time - _time >= 3.0f)
+		if(Time.time - _time >= DAMAGE_TIME)
 		{
 			_state = STATE.PLAY;
 			_charaMain.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
@@ -270,7 +270,7 @@ public class GM_PlayerManager_Tutorial : GM_PlayerManager
 		else
 		{
 			_btnCharaChange.setButtonOff();
-			_btnCharaChange.setColor(0.3f, 0.3f, 0.3f);
+			_btnCharaChange.setColor(BTN_ENABLE_COLOR, BTN_ENABLE_COLOR, BTN_ENABLE_COLOR);
 		}
 
 
@@ -368,7 +368,7 @@ public class GM_PlayerManager_Tutorial : GM_PlayerManager
 
 
 
-					if(posMoveX < -2.9f)			{ posMoveX = -2.9f; }
+					if(posMoveX < -MOVE_AREA_X)		{ posMoveX = -MOVE_AREA_X; }
 					else if (posMoveX > MOVE_AREA_X)	{ posMoveX = +MOVE_AREA_X; }
 
 					if(posMoveY < MOVE_AREA_Y2)			{ posMoveY = MOVE_AREA_Y2; }
@@ -482,7 +482,7 @@ public class GM_PlayerManager_Tutorial : GM_PlayerManager
 		// 溜め攻撃ステートの更新
 		if(_stateCharge == CHARGE_STATE.START)
 		{
-			if(_attackStep == 0 && Time.time - _timeBtn >= 0.3f)
+			if(_attackStep == 0 && Time.time - _timeBtn >= CHARGE_START_TIME)
 			{
 				_stateCharge = CHARGE_STATE.CHARGE;
 				_timeCharge = 0.0f;
@@ -534,7 +534,7 @@ public class GM_PlayerManager_Tutorial : GM_PlayerManager
 		_objDamageFlash.GetComponent<Animator>().SetTrigger("trgPlay");
 
 		// カメラを揺らす
-		GameObject.Find("objCameraControl").GetComponent<GM_CameraControl>().shake(0.5f, 10);
+		GameObject.Find("objCameraControl").GetComponent<GM_CameraControl>().shake(DAMAGE_SHAKE_POWER, DAMAGE_SHAKE_TIME);
 
 		// SE再生
 		GameObject.Find("audioSE").GetComponent<GM_AudioSE>().play(GM_AudioSE.KIND.PLAYER_DAMAGE);
