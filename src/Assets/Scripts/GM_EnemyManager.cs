@@ -817,7 +817,7 @@ public class GM_EnemyManager : MonoBehaviour
     public GameObject createChara(GM_EnemyList.ENEMY enemyID, float x, float y)
     {
         GameObject pf = getEnemyPrefab(enemyID);
-        GameObject newEnemy = Instantiate(pf) as GameObject;
+        GameObject newEnemy = Instantiate(pf);
         GM_Enemy scriptEnemy = newEnemy.GetComponent<GM_Enemy>();
         scriptEnemy.init(x, y);
 
@@ -838,7 +838,7 @@ public class GM_EnemyManager : MonoBehaviour
     public void addAttack(GameObject prefabAttack, float posX, float posY, float speed, float rot)
     {
         //EnemyAttackを作る
-        GameObject attack = Instantiate(prefabAttack) as GameObject;
+        GameObject attack = Instantiate(prefabAttack);
         attack.transform.parent = this.transform;
         attack.GetComponent<GM_EnemyAttack>().init(posX, posY, speed, rot);
 

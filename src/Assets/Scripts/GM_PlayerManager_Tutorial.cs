@@ -70,7 +70,7 @@ public class GM_PlayerManager_Tutorial : GM_PlayerManager
 
 
 		// メインキャラのプレハブを生成
-		GameObject objCharaMain = (GameObject)Instantiate(_pfCharaKnight);
+		GameObject objCharaMain = Instantiate(_pfCharaKnight);
 		objCharaMain.transform.parent = this.transform;
 		objCharaMain.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
 		_charaMain = objCharaMain.GetComponent<GM_PlayerChara>();
@@ -88,7 +88,7 @@ public class GM_PlayerManager_Tutorial : GM_PlayerManager
 
 
 		// サブキャラのプレハブを生成
-		GameObject objCharaSub = (GameObject)Instantiate(_pfCharaWitch);
+		GameObject objCharaSub = Instantiate(_pfCharaWitch);
 		objCharaSub.transform.parent = this.transform;
 		objCharaSub.transform.localPosition = new Vector3(0.0f, POS_SUB_CHARA_Y, POS_SUB_CHARA_Y);
 		_charaSub = objCharaSub.GetComponent<GM_PlayerChara>();

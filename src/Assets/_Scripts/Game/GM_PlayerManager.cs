@@ -198,7 +198,7 @@ public class GM_PlayerManager : CMN_ObjectBase
 		//--------------------------------------
 		// メインキャラ初期化
 		//--------------------------------------
-		_objChara = Instantiate(_pfCharaKnight) as GameObject;
+		_objChara = Instantiate(_pfCharaKnight);
 		_objChara.transform.parent = this.transform;
 		_objChara.transform.localPosition = new Vector3(0f,0f,0f);
 		_charaMain = _objChara.GetComponent<GM_PlayerChara>();
@@ -213,7 +213,7 @@ public class GM_PlayerManager : CMN_ObjectBase
 		//--------------------------------------
 		// サブキャラ初期化
 		//--------------------------------------
-		_objChara = Instantiate(_pfCharaWitch) as GameObject;
+		_objChara = Instantiate(_pfCharaWitch);
 		_objChara.transform.parent = this.transform;
 		_objChara.transform.localPosition = new Vector3(0f,POS_SUB_CHARA_Y,POS_SUB_CHARA_Y);
 		_charaSub = _objChara.GetComponent<GM_PlayerChara>();
