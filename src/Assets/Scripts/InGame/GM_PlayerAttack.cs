@@ -49,7 +49,7 @@ public class GM_PlayerAttack : CMN_ObjectBase
 
 		if ( _kind == KIND.ALL )
 		{
-			setPosition( (float)_posOffset.x, (float)_posOffset.y );
+			setPosition( _posOffset.x, _posOffset.y );
 		}
 		else
 		{
