@@ -32,7 +32,7 @@ public class GM_CameraControl : CMN_ObjectBase {
 	{
 		if( _flgShake ){
 			
-			float rad = _rotVec * 0.017453292f;
+			float rad = _rotVec * Mathf.Deg2Rad;
 			
 			float x = _power * Mathf.Sin(rad);
 			float y = _power * Mathf.Cos(rad);
