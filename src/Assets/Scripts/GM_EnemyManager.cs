@@ -592,12 +592,12 @@ public class GM_EnemyManager : MonoBehaviour
             //スライムガード作成確認用
             bool flgCreate = false;
             GM_EnemyList.ENEMY enemyID;
-            int indexGhostMax;
+            int indexGhost;
 
             do
             {
                 flgCreate = false;
-                indexGhostMax = -1;
+                indexGhost = -1;
                 enemyID = _clsEnemyList.getRandomEnemy(random);
 
                 //のぞうれんを作る場合
@@ -615,29 +615,29 @@ public class GM_EnemyManager : MonoBehaviour
                     {
                         if (STRONG_GHOST_POS_X[i] == posX)
                         {
-                            indexGhostMax = i;
+                            indexGhost = i;
                             break;
                         }
                     }
 
-                    int indexGhostMin = indexGhostMax - 1;
-                    int indexGhostMax2 = indexGhostMax + 1;
+                    int indexGhostMin = indexGhost - 1;
+                    int indexGhostMax = indexGhost + 1;
 
                     //範囲を超過しない様にする
                     if (indexGhostMin < 0)
                     {
-                        indexGhostMin = indexGhostMax;
+                        indexGhostMin = indexGhost;
                     }
 
-                    if (indexGhostMax2 >= STRONG_GHOST_POS_X.GetLength(0))
+                    if (indexGhostMax >= STRONG_GHOST_POS_X.GetLength(0))
                     {
-                        indexGhostMax2 = indexGhostMax;
+                        indexGhostMax = indexGhost;
                     }
 
                     //のぞうれんが作成されている場合
-                    if (_listStrongGhost[indexGhostMax] != null ||
+                    if (_listStrongGhost[indexGhost] != null ||
                         _listStrongGhost[indexGhostMin] != null ||
-                        _listStrongGhost[indexGhostMax2] != null)
+                        _listStrongGhost[indexGhostMax] != null)
                     {
                         //作成しない判定にする
                         flgCreate = true;
@@ -651,10 +651,10 @@ public class GM_EnemyManager : MonoBehaviour
             GameObject enemyObj = createChara(enemyID, posX, posY);
 
             //のぞうれんの場合
-            if (indexGhostMax != -1)
+            if (indexGhost != -1)
             {
                 //のぞうれんのリストに入れる
-                _listStrongGhost[indexGhostMax] = enemyObj;
+                _listStrongGhost[indexGhost] = enemyObj;
             }
         }
         //ボス戦(ランダムで作る)
