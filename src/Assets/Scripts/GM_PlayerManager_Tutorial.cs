@@ -75,15 +75,15 @@ public class GM_PlayerManager_Tutorial : GM_PlayerManager
 		objCharaMain.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
 		_charaMain = objCharaMain.GetComponent<GM_PlayerChara>();
 
-		const int TYPE			= 0;
-		const int LEVEL_ATTACK	= 0;
-		const int LEVEL_SP		= 0;
+		const int LEVEL_DEFENSE			= 0;
+		const int LEVEL_OFFENSE	= 0;
+		const int LEVEL_ATTACK_SPEED		= 0;
+		const int LEVEL_ATTACK_AREA	= 0;
+		const int LEVEL_ATTACK_KNOCKBACK	= 0;
 		const int LEVEL_COMBO	= 0;
-		const int LEVEL_FOLLOW	= 0;
-		const int LEVEL_BACK_UP	= 0;
-		const bool FLG_REVERSE	= false;
+		const bool AUTO_ATTACK	= false;
 
-		_charaMain.init(TYPE, LEVEL_ATTACK, LEVEL_SP, LEVEL_COMBO, LEVEL_FOLLOW, LEVEL_BACK_UP, FLG_REVERSE);
+		_charaMain.init(LEVEL_DEFENSE, LEVEL_OFFENSE, LEVEL_ATTACK_SPEED, LEVEL_ATTACK_AREA, LEVEL_ATTACK_KNOCKBACK, LEVEL_COMBO, AUTO_ATTACK);
 
 
 
@@ -93,15 +93,15 @@ public class GM_PlayerManager_Tutorial : GM_PlayerManager
 		objCharaSub.transform.localPosition = new Vector3(0.0f, POS_SUB_CHARA_Y, POS_SUB_CHARA_Y);
 		_charaSub = objCharaSub.GetComponent<GM_PlayerChara>();
 
-		const int TYPE_SUB			= 0;
-		const int LEVEL_ATTACK_SUB	= 0;
-		const int LEVEL_SP_SUB		= 0;
+		const int LEVEL_DEFENSE_SUB			= 0;
+		const int LEVEL_OFFENSE_SUB	= 0;
+		const int LEVEL_ATTACK_SPEED_SUB		= 0;
+		const int LEVEL_ATTACK_AREA_SUB	= 0;
+		const int LEVEL_ATTACK_KNOCKBACK_SUB	= 0;
 		const int LEVEL_COMBO_SUB	= 0;
-		const int LEVEL_FOLLOW_SUB	= 0;
-		const int LEVEL_BACK_UP_SUB	= 0;
-		const bool FLG_REVERSE_SUB	= true;
+		const bool AUTO_ATTACK_SUB	= true;
 
-		_charaSub.init(TYPE_SUB, LEVEL_ATTACK_SUB, LEVEL_SP_SUB, LEVEL_COMBO_SUB, LEVEL_FOLLOW_SUB, LEVEL_BACK_UP_SUB, FLG_REVERSE_SUB);
+		_charaSub.init(LEVEL_DEFENSE_SUB, LEVEL_OFFENSE_SUB, LEVEL_ATTACK_SPEED_SUB, LEVEL_ATTACK_AREA_SUB, LEVEL_ATTACK_KNOCKBACK_SUB, LEVEL_COMBO_SUB, AUTO_ATTACK_SUB);
 
 
 
