@@ -162,7 +162,7 @@ public class GM_Enemy_Boss_Crystal10 : GM_Enemy {
 			_listMagicSquare = new GameObject[ num ];
 
 			for( int i = 0; i < num; i++ ){
-				GameObject obj = (GameObject)Instantiate( _pfMagicSquare );
+				GameObject obj = Instantiate( _pfMagicSquare );
 				obj.transform.position = new Vector3( SPAWN_ZAKO_POS[ i, 0 ], SPAWN_ZAKO_POS[ i, 1 ], 700.0f );
 				_listMagicSquare[ i ] = obj;
 			}
@@ -231,7 +231,7 @@ public class GM_Enemy_Boss_Crystal10 : GM_Enemy {
 		_objDeadEF01.GetComponent<Animator>().SetTrigger( "trgPlay" );
 
 		// 弾を消す
-		GameObject objReset = (GameObject)Instantiate( _pfResetAttack );
+		GameObject objReset = Instantiate( _pfResetAttack );
 		GM_PlayerAttack cls = objReset.GetComponent<GM_PlayerAttack>();
 		cls.init( transform.position, 0.0f, 0.0f );
 

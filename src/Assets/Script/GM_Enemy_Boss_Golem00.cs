@@ -309,7 +309,7 @@ public class GM_Enemy_Boss_Golem00 : GM_Enemy {
 		_objDeadEF01.GetComponent<Animator>().SetTrigger( "trgPlay" );
 		
 		// 弾を消す
-		GameObject objReset = (GameObject)Instantiate( _pfResetAttack );
+		GameObject objReset = Instantiate( _pfResetAttack );
 		GM_PlayerAttack cls = objReset.GetComponent<GM_PlayerAttack>();
 		cls.init( transform.position, 0.0f, 0.0f );
 

@@ -206,7 +206,7 @@ public class GM_Enemy_Boss_King10 : GM_Enemy {
 			int lenLoop = SPAWN_ZAKO_POS.GetLength(0);
 			_listMagicSquare = new GameObject[lenLoop];
 			for (int ii=0; ii<lenLoop; ii++) {
-				GameObject obj = Instantiate(_pfMagicSquare) as GameObject;
+				GameObject obj = Instantiate(_pfMagicSquare);
 				obj.transform.position = new Vector3(SPAWN_ZAKO_POS[ii, 0], SPAWN_ZAKO_POS[ii, 1], 700.0f);
 				_listMagicSquare[ii] = obj;
 			}
@@ -342,7 +342,7 @@ public class GM_Enemy_Boss_King10 : GM_Enemy {
 		_objDeadEF01.GetComponent<Animator>().SetTrigger("trgPlay");
 
 		// 攻撃を消す
-		GameObject obj = Instantiate(_pfResetAttack) as GameObject;
+		GameObject obj = Instantiate(_pfResetAttack);
 		GM_PlayerAttack clsAtk = obj.GetComponent<GM_PlayerAttack>();
 		clsAtk.init(transform.position, 0.0f, 0.0f);
 

@@ -228,7 +228,7 @@ public class GM_Enemy_Boss_WoodTree10 : GM_Enemy {
         _objDeadEF01.GetComponent<Animator>().SetTrigger( "trgPlay" );
 
         // リセットボム.
-        GameObject ir = (GameObject)Instantiate( _pfResetAttack );
+        GameObject ir = Instantiate( _pfResetAttack );
         GM_PlayerAttack clsIr = ir.GetComponent<GM_PlayerAttack>();
         clsIr.init ( transform.position, 0.0f, 0.0f ); 
 

@@ -308,7 +308,7 @@ public class GM_Enemy_Boss_Serpent00 : GM_Enemy
         _objDeadEF01.GetComponent<Animator>().SetTrigger("trgPlay");
 
         // ターゲットリセット弾.
-        GameObject obj = (GameObject)Instantiate(_pfResetAttack);
+        GameObject obj = Instantiate(_pfResetAttack);
         GM_PlayerAttack cls = obj.GetComponent<GM_PlayerAttack>();
         cls.init(transform.position, 0.0f, 0.0f);
 

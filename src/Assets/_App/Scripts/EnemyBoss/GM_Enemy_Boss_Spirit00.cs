@@ -362,7 +362,7 @@ public class GM_Enemy_Boss_Spirit00 : GM_Enemy
         _objDeadEF01.GetComponent<Animator>().SetTrigger( "trgPlay" );
 
         //初期化ゲートのインスタンスを生成して、削除される時を待つ
-        GameObject obj = GameObject.Instantiate( _pfResetAttack ) as GameObject;
+        GameObject obj = GameObject.Instantiate( _pfResetAttack );
         GM_PlayerAttack clsAttack = obj.GetComponent<GM_PlayerAttack>();
 
         clsAttack.init( transform.position, 0.0f, 0.0f );

@@ -420,7 +420,7 @@ public class GM_Enemy_Boss_Priest10 : GM_Enemy
 		this._objDeadEF01.GetComponent<Animator>().SetTrigger( "trgPlay" );	// エフェクト
 		
 		// 花びらを出す
-		GameObject objAttack	= (GameObject)Instantiate( this._pfResetAttack );
+		GameObject objAttack	= Instantiate( this._pfResetAttack );
 		GM_PlayerAttack clsATK	= objAttack.GetComponent<GM_PlayerAttack>();
 		clsATK.init( this.transform.position, 0, 0 );
 		// 死亡時の効果音
