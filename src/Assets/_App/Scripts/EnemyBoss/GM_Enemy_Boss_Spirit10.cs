@@ -171,7 +171,7 @@ public class GM_Enemy_Boss_Spirit10 : GM_Enemy
             float y = playerpos.y - transform.position.y;
             float vec;
 
-            rad = (float) Mathf.Atan2( y, x ); //プレイヤーの角度
+            rad = Mathf.Atan2( y, x ); //プレイヤーの角度
             vec = rad * Mathf.Rad2Deg;
 
             if ( vec < 0.0f )
@@ -224,7 +224,7 @@ public class GM_Enemy_Boss_Spirit10 : GM_Enemy
             Vector3 playerpos = GameObject.Find( "objPlayer" ).transform.position;
             float x2 = playerpos.x - this.transform.position.x;
             float y2 = playerpos.y - this.transform.position.y;
-            float rad = (float) Mathf.Atan2( y2, x2 );
+            float rad = Mathf.Atan2( y2, x2 );
             float vec;
 
             vec = rad * Mathf.Rad2Deg;
@@ -292,7 +292,7 @@ public class GM_Enemy_Boss_Spirit10 : GM_Enemy
             //向き
             float x = -transform.position.x;
             float y = STOP_POS_Y - transform.position.y;
-            float rad = (float) Mathf.Atan2( y, x );
+            float rad = Mathf.Atan2( y, x );
             float vec;
 
             vec = rad * Mathf.Rad2Deg;
