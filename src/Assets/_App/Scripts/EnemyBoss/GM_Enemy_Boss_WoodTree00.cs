@@ -130,7 +130,7 @@ public class GM_Enemy_Boss_WoodTree00 : GM_Enemy
             _stopTime = Time.time;      //固定時間
             _attackTime = Time.time;
             _moveVec.x = 0.0f;
-            _moveVec.y = -0.05f;
+            _moveVec.y = -MOVE_SPEED;
             setPositionY( STOP_POS_Y0 ); //強制的に固定する
 
             //プレイヤーの速度を止める
