@@ -457,7 +457,7 @@ public class GM_Enemy_Boss_Prince10 : GM_Enemy
 
             for (int ii = 0; ii < before; ii++)
             {
-                _clsEnemy.createChara(GM_EnemyList.ENEMY.BOSS_CRYSTAL_11, SPAWN_ZAKO_POS[ii, 0], SPAWN_ZAKO_POS[ii, 1] - MOVE_WAIT_TIME);
+                _clsEnemy.createChara(GM_EnemyList.ENEMY.BOSS_CRYSTAL_11, SPAWN_ZAKO_POS[ii, 0], SPAWN_ZAKO_POS[ii, 1] - 0.3f);
             }
 
             _spawnTime = Time.time - (spawnTime - SPAWN_TIME);
