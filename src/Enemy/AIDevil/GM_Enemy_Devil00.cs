@@ -135,7 +135,7 @@ public class GM_Enemy_Devil00 : GM_Enemy {
     //-------------------------------------.
     private void update_ActionTackleAttack( ){
         addPosition( _moveVec.x, _moveVec.y );
-        if ( ( transform.position.y - _anchorPoint.y ) > 8 ){
+        if ( ( transform.position.y - _anchorPoint.y ) > DESTROY_POS_Y1 ){
             _flgDel = true;
         }
     }

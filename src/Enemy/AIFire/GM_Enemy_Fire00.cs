@@ -28,7 +28,7 @@ public class GM_Enemy_Fire00 : GM_Enemy {
             addPosition( _moveVec.x, _moveVec.y );
 
             // 設定の場所を通り過ぎたら削除.
-            if ( ( transform.position.y - _anchorPoint.y ) > 8 ){
+            if ( ( transform.position.y - _anchorPoint.y ) > DESTROY_POS_Y1 ){
                 _flgDel = true;
             }
         }

@@ -124,7 +124,7 @@ public class GM_Enemy_StrongGhost00 : GM_Enemy {
         addPosition( 0, MOVE_SPEED );
 
         // カメラ領域の外に出たら消す
-        if ( ( transform.position.y - _anchorPoint.y ) > 8 ){
+        if ( ( transform.position.y - _anchorPoint.y ) > DESTROY_POS_Y1 ){
             _flgDel = true;
         }
     }

@@ -118,7 +118,7 @@ public class GM_Enemy_Boss_Crystal01 : GM_Enemy
 		_moveRotBefore = deg;
 
 		// 基準点から一定以上離れたら削除する
-		if(transform.position.y - _anchorPoint.y > 8f)
+		if(transform.position.y - _anchorPoint.y > DESTROY_POS_Y1)
 			_flgDel = true;
 	}
 }
