@@ -66,8 +66,8 @@ public class GM_Enemy_Slime_Tutorial00 : GM_Enemy {
         if ( _life <= 0 ){
             _state = GM_Enemy.STATE.DEAD;
             _timeState = Time.time;
-            _moveVec.x = 0.5f * Mathf.Cos( rad );
-            _moveVec.y = 0.5f * Mathf.Sin( rad );
+            _moveVec.x = MOVE_SPEED_DEAD * Mathf.Cos( rad );
+            _moveVec.y = MOVE_SPEED_DEAD * Mathf.Sin( rad );
 
             //--------------------.
             // 死亡時の回転入れる.
