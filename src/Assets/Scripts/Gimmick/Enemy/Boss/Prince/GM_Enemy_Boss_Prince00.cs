@@ -220,11 +220,11 @@ public class GM_Enemy_Boss_Prince00 : GM_Enemy
             col.enabled = true;
 
             // 魔法陣生成
-            int before = SPAWN_ZAKO_POS.GetLength(0);
+            int num = SPAWN_ZAKO_POS.GetLength(0);
 
-            _listMagicSquare = new GameObject[before];
+            _listMagicSquare = new GameObject[num];
 
-            for (int ii = 0; ii < before; ii++)
+            for (int ii = 0; ii < num; ii++)
             {
                 GameObject objSquare = GameObject.Instantiate(_pfMagicSquare);
                 objSquare.transform.position = new Vector3(SPAWN_ZAKO_POS[ii, 0], SPAWN_ZAKO_POS[ii, 1], 700f);
@@ -286,9 +286,9 @@ public class GM_Enemy_Boss_Prince00 : GM_Enemy
             _stopTime = Time.time;
             _indexMovePos = MOVE_POS.GetLength(0) - 1;
 
-            int before = SPAWN_MOVE_ATTACK_POS.GetLength(0);
+            int num = SPAWN_MOVE_ATTACK_POS.GetLength(0);
 
-            for (int ii = 0; ii < before; ii++)
+            for (int ii = 0; ii < num; ii++)
             {
                 _clsEnemy.addAttack(_pfAttack, transform.position.x + SPAWN_MOVE_ATTACK_POS[ii, 0], transform.position.y + SPAWN_MOVE_ATTACK_POS[ii, 1], ATTACK_SPEED, 270f);
             }
@@ -370,9 +370,9 @@ public class GM_Enemy_Boss_Prince00 : GM_Enemy
                     _indexMovePos = 0;
                 }
 
-                int before = SPAWN_MOVE_ATTACK_POS.GetLength(0);
+                int num = SPAWN_MOVE_ATTACK_POS.GetLength(0);
 
-                for (int ii = 0; ii < before; ii++)
+                for (int ii = 0; ii < num; ii++)
                 {
                     _clsEnemy.addAttack(_pfAttack, transform.position.x + SPAWN_MOVE_ATTACK_POS[ii, 0], transform.position.y + SPAWN_MOVE_ATTACK_POS[ii, 1], ATTACK_SPEED, 270f);
                 }
@@ -422,9 +422,9 @@ public class GM_Enemy_Boss_Prince00 : GM_Enemy
         if (spawnTime >= SPAWN_TIME)
         {
             // クリスタル出現
-            int before = SPAWN_ZAKO_POS.GetLength(0);
+            int num = SPAWN_ZAKO_POS.GetLength(0);
 
-            for (int ii = 0; ii < before; ii++)
+            for (int ii = 0; ii < num; ii++)
             {
                 _clsEnemy.createChara(GM_EnemyList.ENEMY.BOSS_CRYSTAL_01, SPAWN_ZAKO_POS[ii, 0], SPAWN_ZAKO_POS[ii, 1] - 0.3f);
             }
@@ -471,9 +471,9 @@ public class GM_Enemy_Boss_Prince00 : GM_Enemy
         script.init(transform.position, 0f, 0f);
 
         // 魔方陣削除
-        int before = _listMagicSquare.GetLength(0);
+        int num = _listMagicSquare.GetLength(0);
 
-        for (int ii = 0; ii < before; ii++)
+        for (int ii = 0; ii < num; ii++)
         {
             Destroy(_listMagicSquare[ii]);
         }

@@ -229,11 +229,11 @@ public class GM_Enemy_Boss_Prince10 : GM_Enemy
             col.enabled = true;
 
             // 魔法陣生成
-            int before = SPAWN_ZAKO_POS.GetLength(0);
+            int num = SPAWN_ZAKO_POS.GetLength(0);
 
-            _listMagicSquare = new GameObject[before];
+            _listMagicSquare = new GameObject[num];
 
-            for (int ii = 0; ii < before; ii++)
+            for (int ii = 0; ii < num; ii++)
             {
                 GameObject objSquare = GameObject.Instantiate(_pfMagicSquare);
                 objSquare.transform.position = new Vector3(SPAWN_ZAKO_POS[ii, 0], SPAWN_ZAKO_POS[ii, 1], 700f);
@@ -311,9 +311,9 @@ public class GM_Enemy_Boss_Prince10 : GM_Enemy
 
             _indexMovePos = _tableMovePos.GetLength(0) - 1;
 
-            int before = SPAWN_MOVE_ATTACK_POS.GetLength(0);
+            int num = SPAWN_MOVE_ATTACK_POS.GetLength(0);
 
-            for (int ii = 0; ii < before; ii++)
+            for (int ii = 0; ii < num; ii++)
             {
                 _clsEnemy.addAttack(_pfAttack, transform.position.x + SPAWN_MOVE_ATTACK_POS[ii, 0], transform.position.y + SPAWN_MOVE_ATTACK_POS[ii, 1], ATTACK_SPEED, 270f);
             }
@@ -401,9 +401,9 @@ public class GM_Enemy_Boss_Prince10 : GM_Enemy
                     _indexMovePos = 0;
                 }
 
-                int before = SPAWN_MOVE_ATTACK_POS.GetLength(0);
+                int num = SPAWN_MOVE_ATTACK_POS.GetLength(0);
 
-                for (int ii = 0; ii < before; ii++)
+                for (int ii = 0; ii < num; ii++)
                 {
                     _clsEnemy.addAttack(_pfAttack, transform.position.x + SPAWN_MOVE_ATTACK_POS[ii, 0], transform.position.y + SPAWN_MOVE_ATTACK_POS[ii, 1], ATTACK_SPEED_MOVE, 270f);
                 }
@@ -453,9 +453,9 @@ public class GM_Enemy_Boss_Prince10 : GM_Enemy
         if (spawnTime >= SPAWN_TIME)
         {
             // クリスタル出現
-            int before = SPAWN_ZAKO_POS.GetLength(0);
+            int num = SPAWN_ZAKO_POS.GetLength(0);
 
-            for (int ii = 0; ii < before; ii++)
+            for (int ii = 0; ii < num; ii++)
             {
                 _clsEnemy.createChara(GM_EnemyList.ENEMY.BOSS_CRYSTAL_11, SPAWN_ZAKO_POS[ii, 0], SPAWN_ZAKO_POS[ii, 1] - 0.3f);
             }
@@ -502,9 +502,9 @@ public class GM_Enemy_Boss_Prince10 : GM_Enemy
         script.init(transform.position, 0f, 0f);
 
         // 魔方陣削除
-        int before = _listMagicSquare.GetLength(0);
+        int num = _listMagicSquare.GetLength(0);
 
-        for (int ii = 0; ii < before; ii++)
+        for (int ii = 0; ii < num; ii++)
         {
             Destroy(_listMagicSquare[ii]);
         }
