@@ -180,9 +180,9 @@ public class GM_Enemy_Boss_Crystal00 : GM_Enemy
 	private void update_ActionShoot()
 	{
 		// 回転
-		float deg = _moveRot * Mathf.Deg2Rad;
-		float x = MOVE_AREA_X * Mathf.Sin(deg);
-		float y = 1.95f + MOVE_AREA_Y * Mathf.Cos(deg);
+		float rad = _moveRot * Mathf.Deg2Rad;
+		float x = MOVE_AREA_X * Mathf.Sin(rad);
+		float y = 1.95f + MOVE_AREA_Y * Mathf.Cos(rad);
 		float z = getPositionZ(y - _anchorPoint.y);
 		setPosition(x, y, z);
 		_moveRot = getDeg360(_moveRot + MOVE_ROT_SPEED);
@@ -195,10 +195,10 @@ public class GM_Enemy_Boss_Crystal00 : GM_Enemy
 			float dx = pos.x - transform.position.x;
 			float dy = pos.y - transform.position.y;
 			float rot = Mathf.Atan2(dy,dx);
-			float deg2 = rot * Mathf.Rad2Deg;
+			float deg = rot * Mathf.Rad2Deg;
 
 			// Playerに向けて攻撃を射出する
-			_clsEnemy.addAttack(_pfAttack, transform.position.x,transform.position.y, ATTACK_SPEED, deg2);
+			_clsEnemy.addAttack(_pfAttack, transform.position.x,transform.position.y, ATTACK_SPEED, deg);
 			_attackTime = Time.time - (sp - ATTACK_TIME);
 		}
 
