@@ -334,14 +334,14 @@ public partial class GM_EnemyList
 		}
 		
 		float ratio = Random.Range(0.0f,1.0f);		//乱数
-		float obj = 0.0f;
+		float total = 0.0f;
 		int num = roundEnemyRatio.GetLength(0);
 		ENEMY enemyID = (ENEMY)(int)roundEnemyRatio[num-1,0];		//最後は保険
 		//------------------------------------------------	値のマッチング
 		for (int i=0;i<num-1;i++)
 		{
-			obj += (float)roundEnemyRatio[i,1];
-			if (ratio < obj)
+			total += (float)roundEnemyRatio[i,1];
+			if (ratio < total)
 			{
 				enemyID = (ENEMY)(int)roundEnemyRatio[i,0];
 				break;
